@@ -1,0 +1,277 @@
+#pragma warning disable 1591
+
+namespace Velranex.Workflow.Views.Components.Steps
+{
+    #line hidden
+    using Microsoft.AspNetCore.Components;
+    using Velranex.Workflow.Models.Language;
+#nullable restore
+#line 1 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using System.Net.Http;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 2 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using System.Net.Http.Json;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 3 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Microsoft.AspNetCore.Components.Forms;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 4 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Microsoft.AspNetCore.Components.Routing;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 5 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Microsoft.AspNetCore.Components.Web;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 6 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using static Microsoft.AspNetCore.Components.Web.RenderMode;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 7 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Microsoft.AspNetCore.Components.Web.Virtualization;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 8 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Microsoft.JSInterop;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 9 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using MudBlazor;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 10 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using MudBlazor.Services;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 11 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Shared;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 12 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Views;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 13 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Views.Components.Base;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 14 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Enums;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 15 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Interfaces.Services;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 16 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Models.Base;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 17 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
+using Velranex.Core.Constants;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 1 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Communication.Models.Messages;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 2 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 3 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.Constants;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 4 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.Resources;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 5 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.WorkflowElements;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 6 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.WorkflowElements.Details;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 7 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.WorkflowElements.Instance;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+#line 8 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+using Velranex.Workflow.Models.WorkflowElements.View;
+
+#line default
+#line hidden
+#nullable disable
+    public partial class TimingStepComponent : FendaRaComponentBase
+    {
+        #pragma warning disable 1998
+        /// <summary>
+        /// Builds the step view: a row of three avatars for the previous, current and next step,
+        /// then a read-only field holding the delay. The component only displays; it never changes
+        /// the step it is given.
+        /// </summary>
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            // The numbers passed to the builder are fixed sequence positions that Blazor uses to
+            // diff renders, so they must stay unique and in ascending order within this method.
+            __builder.OpenComponent<global::MudBlazor.MudStack>(0);
+            __builder.AddAttribute(1, "Class", "mb-5");
+            __builder.AddAttribute(2, "Justify", (global::MudBlazor.Justify?)global::MudBlazor.Justify.Center);
+            __builder.AddAttribute(3, "AlignItems", (global::MudBlazor.AlignItems?)global::MudBlazor.AlignItems.Center);
+            __builder.AddAttribute(4, "Row", true);
+            __builder.AddAttribute(5, "Spacing", 2);
+            __builder.AddAttribute(6, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+                __builder2.OpenComponent<global::MudBlazor.MudAvatar>(7);
+                __builder2.AddAttribute(8, "Size", global::MudBlazor.Size.Medium);
+                __builder2.AddAttribute(9, "Color", global::MudBlazor.Color.Default);
+                __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
+                    // The Step parameter is declared as TimingStepInstance, so this cast to
+                    // WorkflowStepInstance is what exposes PreviousId. It throws
+                    // InvalidCastException if a TimingStepInstance is not a WorkflowStepInstance.
+                    __builder3.AddContent(11, ((WorkflowStepInstance)Step).PreviousId);
+                }
+                ));
+                __builder2.CloseComponent();
+                __builder2.AddMarkupContent(12, "\r\n    ");
+                __builder2.OpenComponent<global::MudBlazor.MudAvatar>(13);
+                __builder2.AddAttribute(14, "Size", global::MudBlazor.Size.Large);
+                __builder2.AddAttribute(15, "Color", global::MudBlazor.Color.Info);
+                __builder2.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
+                    // The middle avatar, larger and in the Info colour, marks the current step by
+                    // its ElementId, read through WorkflowElementInstance.
+                    __builder3.AddContent(17, ((WorkflowElementInstance)Step).ElementId);
+                }
+                ));
+                __builder2.CloseComponent();
+                __builder2.AddMarkupContent(18, "\r\n\r\n    ");
+                __builder2.OpenComponent<global::MudBlazor.MudAvatar>(19);
+                __builder2.AddAttribute(20, "Size", global::MudBlazor.Size.Medium);
+                __builder2.AddAttribute(21, "Color", global::MudBlazor.Color.Default);
+                __builder2.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
+                    // NextId is read through the same cast as PreviousId, so it fails in the same
+                    // way if the cast is invalid.
+                    __builder3.AddContent(23, ((WorkflowStepInstance)Step).NextId);
+                }
+                ));
+                __builder2.CloseComponent();
+            }
+            ));
+            __builder.CloseComponent();
+            __builder.AddMarkupContent(24, "\r\n\r\n");
+            __builder.OpenComponent<global::MudBlazor.MudField>(25);
+            __builder.AddAttribute(26, "Margin", global::MudBlazor.Margin.Dense);
+            // The label is looked up through the localization service on every render, so a change
+            // of language shows up on the next render without any state held here.
+            __builder.AddAttribute(27, "Label", localization.GetString<WorkflowLanguageModel>(x => x.WorkflowStepComponent.Delay));
+            __builder.AddAttribute(28, "Variant", global::MudBlazor.Variant.Filled);
+            __builder.AddAttribute(29, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+                // A null Delay renders as an empty field instead of a placeholder, so "no delay"
+                // and an empty value look the same. A set value is shown with its default ToString
+                // format.
+                __builder2.AddContent(30, ((WorkflowStepInstance)Step).Delay.HasValue ? ((WorkflowStepInstance)Step).Delay.Value.ToString() : string.Empty);
+            }
+            ));
+            __builder.CloseComponent();
+        }
+        #pragma warning restore 1998
+#nullable restore
+#line 20 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\TimingStepComponent.razor"
+      
+    /// <summary>
+    /// Set by the dialog when the step is a TimingStepInstance. Render reads it with no null check,
+    /// so a null Step throws a NullReferenceException inside the avatar content.
+    /// </summary>
+    [Parameter]
+    public TimingStepInstance Step { get; set; }
+
+#line default
+#line hidden
+#nullable disable
+            #nullable restore
+        /// <summary>
+        /// Injected by the framework before the first render. Both the field label and the delay
+        /// text depend on it.
+        /// </summary>
+        [global::Microsoft.AspNetCore.Components.InjectAttribute] private ILocalizationService localization { get; set; }
+        #nullable disable
+    }
+}
+#pragma warning restore 1591
