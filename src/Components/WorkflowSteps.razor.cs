@@ -379,9 +379,9 @@ namespace Velranex.Workflow.Views.Components
             }
 
             var element = elements[context.Key];
-            // The action buttons are still rendered for a workflow that is not Running, but they
+            // The action buttons are still rendered for a workflow that is not Active, but they
             // are disabled.
-            var disabled = WorkflowStatus != WorkflowStatus.Running;
+            var disabled = WorkflowStatus != WorkflowStatus.Active;
 
             // && binds tighter than ||. So a Failed step always qualifies, while a Created step
             // qualifies only when it has an ElementId.

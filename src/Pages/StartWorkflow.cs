@@ -466,7 +466,7 @@ namespace Velranex.Workflow.Views.Pages
 #nullable disable
                                 );
                                 __builder4.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                    __builder5.OpenComponent<global::Velranex.Core.Views.Components.General.Autocomplete<Velranex.Workflow.Models.WorkflowElements.Template.WorkflowTemplate, Velranex.Workflow.Models.WorkflowElements.Template.WorkflowTemplate>>(23);
+                                    __builder5.OpenComponent<global::Velranex.Core.Views.Components.General.Autocomplete<Velranex.Workflow.Models.WorkflowElements.Template.WorkflowTemplate>>(23);
                                     __builder5.AddAttribute(24, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(
 #nullable restore
 #line 206 "Pages/StartWorkflow.razor"
@@ -854,7 +854,7 @@ namespace Velranex.Workflow.Views.Pages
 #nullable disable
                                 );
                                 __builder4.AddAttribute(88, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                    __builder5.OpenComponent<global::Velranex.Core.Views.Components.General.Autocomplete<System.String, System.String>>(89);
+                                    __builder5.OpenComponent<global::Velranex.Core.Views.Components.General.Autocomplete<System.String>>(89);
                                     __builder5.AddAttribute(90, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(
 #nullable restore
 #line 244 "Pages/StartWorkflow.razor"

@@ -1,11 +1,10 @@
 using AutoMapper;
-using Velranex.Communication.Interfaces;
 using Velranex.Core.Interfaces.Services;
 using Velranex.Core.Models.Language;
 using Velranex.Core.Models.Technical.Query;
+using Velranex.Core.Models.UI;
 using Velranex.Core.Models.User;
 using Velranex.Core.Shared.General;
-using Velranex.Core.Shared.ParameterHelper;
 using Velranex.Core.Shared.User;
 using Velranex.Core.Views.Components.CommonWizzardStep;
 using Velranex.Core.Views.Components.General;
@@ -16,15 +15,12 @@ using Velranex.Core.Views.ViewLogic;
 using Velranex.Reporting.Interfaces;
 using Velranex.Reporting.Models.Bulk;
 using Velranex.Reporting.Models.Query;
-using Velranex.Reporting.Models.Reporting;
 using Velranex.Reporting.Views.Components.Editors;
 using Velranex.Workflow.Interfaces;
 using Velranex.Workflow.Models;
-using Velranex.Workflow.Models.BackendCommands.Messages;
 using Velranex.Workflow.Models.Language;
 using Velranex.Workflow.Models.UI;
 using Velranex.Workflow.Models.WorkflowElements.Template;
-using Velranex.Workflow.Models.WorkflowElements.WorkflowConfigItems;
 using Velranex.Workflow.Shared;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
@@ -33,17 +29,9 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
 using System.ComponentModel.DataAnnotations;
-using static Velranex.Core.Views.LogicFunction.FieldValidation;
-using Velranex.Core.Shared.Validation;
-using Velranex.Core.Models.Technical.ValidationResult;
-using Velranex.Reporting.Views.Components.DataTable;
 using Velranex.Reporting.Models.Output;
 using Velranex.Workflow.Views.Components;
-using Velranex.Workflow.Shared.ParticipantQuery;
-using Velranex.Workflow.Models.DynamicParticipant;
 using Velranex.Core.Views.Components.Base;
-using Velranex.Workflow.Models.UI.BaseClasses;
-using Velranex.Reporting.Models.Bulk.RoleAsignment;
 
 namespace Velranex.Workflow.Views.Pages;
 
@@ -144,7 +132,7 @@ public class StartWorkflowBulk : UiElement
                 grid.AddAttribute(20, "xs", 6);
                 grid.AddAttribute(21, "ChildContent", (RenderFragment)(gridItem =>
                 {
-                    gridItem.OpenComponent<Autocomplete<WorkflowTemplate, WorkflowTemplate>>(22);
+                    gridItem.OpenComponent<Autocomplete<WorkflowTemplate>>(22);
                     gridItem.AddAttribute(23, "Variant", MudBlazor.Variant.Outlined);
                     gridItem.AddAttribute(24, "Margin", MudBlazor.Margin.Dense);
                     gridItem.AddAttribute(25, "SelectedValue", selectedTemplate);
@@ -226,7 +214,7 @@ public class StartWorkflowBulk : UiElement
                     grid.AddAttribute(93, "xs", 6);
                     grid.AddAttribute(94, "ChildContent", (RenderFragment)(gridItem =>
                     {
-                        gridItem.OpenComponent<Autocomplete<string, string>>(95);
+                        gridItem.OpenComponent<Autocomplete<string>>(95);
                         gridItem.AddAttribute(96, "Variant", MudBlazor.Variant.Outlined);
                         gridItem.AddAttribute(97, "Margin", MudBlazor.Margin.Dense);
                         gridItem.AddAttribute(98, "SelectedValue", mainParticipantRoleKey);

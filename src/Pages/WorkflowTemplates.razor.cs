@@ -7,7 +7,6 @@ using Velranex.Core.Views.Components.Base;
 using Velranex.Core.Views.Components.DataGrid;
 using Velranex.Core.Views.Plugin.DataGrid;
 using Velranex.Core.Views.Plugin;
-using Velranex.Core.Views.Shared;
 using Velranex.Core.Views.ViewLogic;
 using Velranex.Workflow.Interfaces;
 using Velranex.Workflow.Models.Language;

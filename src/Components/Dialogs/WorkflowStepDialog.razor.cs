@@ -77,14 +77,12 @@ using MudBlazor.Services;
 #nullable disable
 #nullable restore
 #line 11 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Shared;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Views;
 
 #line default
 #line hidden
@@ -98,7 +96,6 @@ using Velranex.Core.Views.Components.Base;
 #nullable disable
 #nullable restore
 #line 14 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Enums;
 
 #line default
 #line hidden
@@ -112,14 +109,12 @@ using Velranex.Core.Interfaces.Services;
 #nullable disable
 #nullable restore
 #line 16 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Models.Base;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 17 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Constants;
 
 #line default
 #line hidden
@@ -145,7 +140,7 @@ using Velranex.Workflow.Views.Components.Steps;
 #line default
 #line hidden
 #nullable disable
-    public partial class WorkflowStepDialog : FendaRaComponentBase
+    public partial class WorkflowStepDialog : ClinSysComponentBase
     {
         #pragma warning disable 1998
         /// <summary>
@@ -558,7 +553,7 @@ using Velranex.Workflow.Views.Components.Steps;
     {
         // Escape and clicks on the backdrop are both turned off, so the Cancel button is the only
         // way to close the dialog from inside it.
-        MudDialog.SetOptions(new() { CloseOnEscapeKey = false, Position = DialogPosition.TopCenter, DisableBackdropClick = true, MaxWidth = MaxWidth.Small });
+        MudDialog.SetOptions(new() { CloseOnEscapeKey = false, Position = DialogPosition.TopCenter, BackdropClick = false, MaxWidth = MaxWidth.Small });
     }
 
     /// <summary>

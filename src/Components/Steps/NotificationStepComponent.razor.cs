@@ -51,7 +51,7 @@ public class NotificationStepComponent : ClinSysComponentBase
             {
                 // Each chip in the loop reuses sequence numbers 9 to 12, so the renderer matches
                 // chips by position between renders, not by channel.
-                builder.OpenComponent<MudChip>(9);
+                builder.OpenComponent<MudChip<string>>(9);
                 // Chips are disabled because the panel only displays the channels and offers no
                 // interaction.
                 builder.AddAttribute(10, "Disabled", true);

@@ -78,14 +78,12 @@ using MudBlazor.Services;
 #nullable disable
 #nullable restore
 #line 11 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Shared;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Views;
 
 #line default
 #line hidden
@@ -99,7 +97,6 @@ using Velranex.Core.Views.Components.Base;
 #nullable disable
 #nullable restore
 #line 14 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Enums;
 
 #line default
 #line hidden
@@ -113,21 +110,18 @@ using Velranex.Core.Interfaces.Services;
 #nullable disable
 #nullable restore
 #line 16 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Models.Base;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 17 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\_Imports.razor"
-using Velranex.Core.Constants;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 1 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Communication.Models.Messages;
 
 #line default
 #line hidden
@@ -141,40 +135,35 @@ using Velranex.Workflow.Models;
 #nullable disable
 #nullable restore
 #line 3 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Workflow.Models.Constants;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 4 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Workflow.Models.Resources;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 5 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Workflow.Models.WorkflowElements;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 6 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Workflow.Models.WorkflowElements.Details;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 7 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Steps\WorkflowStepComponent.razor"
-using Velranex.Workflow.Models.WorkflowElements.View;
 
 #line default
 #line hidden
 #nullable disable
-    public partial class WorkflowStepComponent : FendaRaComponentBase
+    public partial class WorkflowStepComponent : ClinSysComponentBase
     {
         #pragma warning disable 1998
         /// <summary>

@@ -1,0 +1,13 @@
+using Velranex.Core.Models.General.BaseClasses;
+
+namespace Velranex.Communication.Models;
+
+/// <summary>
+/// A notification template; its Name is a localization key.
+/// </summary>
+public class NotificationTemplateModel : DescribedEntity
+{
+    public string Subject { get; set; }
+
+    public string Body { get; set; }
+}

@@ -1,0 +1,26 @@
+namespace Velranex.Core.Models.Language;
+
+/// <summary>
+/// Key model of the core texts: ILocalizationService turns a member path of it into its text.
+/// </summary>
+public class CoreLanguageModel
+{
+    public GeneralTexts General { get; set; }
+
+    public PopupTexts Popup { get; set; }
+
+    public class GeneralTexts
+    {
+        public string Cancel { get; set; }
+        public string Ok { get; set; }
+        public string MustBeFilled { get; set; }
+        public string PleaseSelect { get; set; }
+    }
+
+    public class PopupTexts
+    {
+        public string Success { get; set; }
+        public string Error { get; set; }
+        public string Question { get; set; }
+    }
+}
