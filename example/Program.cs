@@ -1,0 +1,18 @@
+using Velranex.Example;
+using Velranex.Example.Components;
+
+var builder = WebApplication.CreateBuilder(args);
+// Serves the static files of the referenced libraries (MudBlazor's) in every environment.
+builder.WebHost.UseStaticWebAssets();
+builder.Services.AddRazorComponents().AddInteractiveServerComponents();
+builder.Services.AddExampleServices(builder.Configuration);
+
+var app = builder.Build();
+app.UseAuthentication();
+app.UseAuthorization();
+app.UseAntiforgery();
+app.MapStaticAssets();
+app.MapRazorComponents<App>()
+    .AddInteractiveServerRenderMode()
+    .AddAdditionalAssemblies(typeof(Velranex.Workflow.Views.Pages.WorkflowTemplates).Assembly);
+app.Run();
