@@ -2,8 +2,6 @@ using Velranex.Example;
 using Velranex.Example.Components;
 
 var builder = WebApplication.CreateBuilder(args);
-// Serves the static files of the referenced libraries (MudBlazor's) in every environment.
-builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 builder.Services.AddExampleServices(builder.Configuration);
 
