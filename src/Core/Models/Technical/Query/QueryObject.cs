@@ -26,7 +26,7 @@ public class QueryObject
 
     public Offset Offset { get; set; }
 
-    public QueryObject AddFilter(string name, object value, FilterType filterType = FilterType.Equal, bool caseSensitive = true)
+    public QueryObject AddFilter(string name, object value, FilterType filterType = FilterType.Equal, bool caseSensitive = false)
     {
         Filters.Add(new QueryFilter { Name = name, Value = value, FilterType = filterType, CaseSensitive = caseSensitive });
         return this;

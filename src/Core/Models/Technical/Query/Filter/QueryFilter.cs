@@ -12,7 +12,7 @@ public class QueryFilter
     public FilterType FilterType { get; set; } = FilterType.Equal;
 
     /// <summary>
-    /// Whether the comparison heeds case; the template search passes false.
+    /// Whether text comparisons heed case; by default they do not.
     /// </summary>
-    public bool CaseSensitive { get; set; } = true;
+    public bool CaseSensitive { get; set; }
 }
