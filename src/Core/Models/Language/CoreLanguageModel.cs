@@ -9,6 +9,10 @@ public class CoreLanguageModel
 
     public PopupTexts Popup { get; set; }
 
+    public WizardTexts Wizard { get; set; }
+
+    public UserListTexts UserList { get; set; }
+
     public class GeneralTexts
     {
         public string Cancel { get; set; }
@@ -22,5 +26,18 @@ public class CoreLanguageModel
         public string Success { get; set; }
         public string Error { get; set; }
         public string Question { get; set; }
+    }
+
+    public class WizardTexts
+    {
+        public string Back { get; set; }
+        public string Next { get; set; }
+        public string Done { get; set; }
+    }
+
+    public class UserListTexts
+    {
+        public string AddUser { get; set; }
+        public string Remove { get; set; }
     }
 }
