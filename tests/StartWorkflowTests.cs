@@ -1,0 +1,156 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Velranex.Core.Interfaces.Services;
+using Velranex.Core.Models.Technical.Query;
+using Velranex.Core.Models.User;
+using Velranex.Core.Views.Components.CommonWizzardStep;
+using Velranex.Core.Views.Components.General;
+using Velranex.Core.Views.Components.User;
+using Velranex.StandIns;
+using Velranex.Workflow.Interfaces;
+using Velranex.Workflow.Models;
+using Velranex.Workflow.Models.WorkflowElements.Template;
+using Velranex.Workflow.Shared;
+using Velranex.Workflow.Views.Pages;
+using Xunit;
+
+namespace Velranex.Workflow.Views.Tests;
+
+/// <summary>
+/// The start wizard as the example joins it: template, users, roles, summary.
+/// </summary>
+public class StartWorkflowTests : IDisposable
+{
+    private readonly ExampleTestContext context = new();
+    private readonly IRenderedComponent<StartWorkflow> page;
+
+    public StartWorkflowTests() => page = context.RenderPage<StartWorkflow>();
+
+    public void Dispose() => context.Dispose();
+
+    [Fact]
+    public async Task StartsOneActiveInstancePerChosenUserAndReturnsToTheFirstStep()
+    {
+        var before = await Instances();
+        PickTemplate(1);
+        Click("Next");
+        AddUser("ben.carter");
+        AddUser("clara.diaz");
+        Click("Next");
+        Pick(page.FindComponent<Autocomplete<string>>(), "employee");
+        AssignRole(0, "david.evans");
+        AssignRole(1, "emma.fischer");
+        Click("Next");
+
+        Assert.Contains("2 processes will be started", page.Markup);
+        Assert.Contains("David Evans", page.Markup);
+        Assert.Contains("Emma Fischer", page.Markup);
+        Click("Start");
+
+        var started = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId)).ToList();
+        Assert.Equal(2, started.Count);
+        Assert.All(started, x => Assert.Equal((1, WorkflowStatus.Active), (x.TemplateId, x.Status)));
+        Assert.Equal(new[] { "ben.carter", "clara.diaz" }, started.Select(x => x.Participants["employee"].Username).Order());
+        Assert.All(started, x => Assert.Equal(("david.evans", "emma.fischer"), (x.Participants["mentor"].Username, x.Participants["hr"].Username)));
+        page.WaitForAssertion(() => Assert.Contains("Done", context.Services.GetRequiredService<MudBlazor.ISnackbar>().ShownSnackbars.Single().Message));
+        Assert.StartsWith("1.", ActiveStepHeader());
+        Assert.True(Button("Next").HasAttribute("disabled"));
+    }
+
+    [Fact]
+    public void NextWaitsForTheTemplateThenAUserThenEveryOtherRole()
+    {
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        PickTemplate(1);
+        Assert.False(Button("Next").HasAttribute("disabled"));
+        Click("Next");
+
+        Assert.Contains("mud-chip-color-success", page.Find(".velranex-wizard-header .mud-chip").ClassName);
+        Assert.StartsWith("2.", ActiveStepHeader());
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        AddUser("ben.carter");
+        Assert.False(Button("Next").HasAttribute("disabled"));
+        page.Find(".velranex-user-list .mud-chip-close-button").Click();
+        Assert.Empty(page.FindAll(".velranex-user-list .mud-chip"));
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        Click("Back");
+        Assert.StartsWith("1.", ActiveStepHeader());
+        Click("Next");
+        AddUser("ben.carter");
+        Click("Next");
+
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        Pick(page.FindComponent<Autocomplete<string>>(), "mentor");
+        Assert.Equal(2, page.FindComponents<VelranexUserSelector>().Count);
+        AssignRole(0, "david.evans");
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        AssignRole(1, "emma.fischer");
+        Assert.False(Button("Next").HasAttribute("disabled"));
+    }
+
+    [Fact]
+    public void ATemplateWithOneRoleIsCompleteOnceItIsTheMainRole()
+    {
+        var store = context.Services.GetRequiredService<StandInStore>();
+        store.Templates.Add(new WorkflowTemplate { EntryId = 99, Name = "Solo", ParticipantRoles = { ["self"] = "Everyone alone" } });
+        PickTemplate(99);
+        Click("Next");
+        AddUser("ben.carter");
+        Click("Next");
+
+        Assert.True(Button("Next").HasAttribute("disabled"));
+        Pick(page.FindComponent<Autocomplete<string>>(), "self");
+        Assert.False(Button("Next").HasAttribute("disabled"));
+    }
+
+    [Fact]
+    public async Task EachListedUserGetsTheMainRoleAndEveryMapTheAssignedOthers()
+    {
+        var before = await Instances();
+        PickTemplate(2);
+        Click("Next");
+        AddUser("anna.berger");
+        AddUser("ben.carter");
+        AddUser("anna.berger");
+        AddUser("greta.hansen");
+        Click("Next");
+        Pick(page.FindComponent<Autocomplete<string>>(), "manager");
+        AssignRole(0, "felix.gruber");
+        Click("Next");
+        Click("Start");
+
+        var maps = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId))
+            .Select(x => $"{x.Participants["manager"].Username}/{x.Participants["employee"].Username}").Order();
+        Assert.Equal(new[] { "anna.berger/felix.gruber", "ben.carter/felix.gruber", "greta.hansen/felix.gruber" }, maps);
+    }
+
+    private Task<IEnumerable<WorkflowInstanceHeader>> Instances()
+        => context.Services.GetRequiredService<IWorkflowInstanceService>().GetWorkflowInstanceHeader(new QueryObject());
+
+    private void PickTemplate(int entryId)
+    {
+        var templates = context.Services.GetRequiredService<IWorkflowTemplateService>().Get(new QueryObject()).Result;
+        Pick(page.FindComponent<Autocomplete<WorkflowTemplate>>(), templates.Single(x => x.EntryId == entryId));
+    }
+
+    private void AddUser(string username)
+        => PickUser(page.FindComponent<CustomUserList>().FindComponent<VelranexUserSelector>(), username);
+
+    private void AssignRole(int row, string username) => PickUser(page.FindComponents<VelranexUserSelector>()[row], username);
+
+    private void PickUser(IRenderedComponent<VelranexUserSelector> selector, string username)
+    {
+        var user = context.Services.GetRequiredService<IUserService>().SearchUsers(username, 1).Result.Single();
+        selector.InvokeAsync(() => selector.Instance.SelectedUserChanged.InvokeAsync(user));
+    }
+
+    private static void Pick<T>(IRenderedComponent<Autocomplete<T>> autocomplete, T value)
+        => autocomplete.InvokeAsync(() => autocomplete.Instance.SelectedValueChanged.InvokeAsync(value));
+
+    private string ActiveStepHeader() => page.Find(".velranex-wizard-active").TextContent.Trim();
+
+    private IElement Button(string text) => page.FindAll("button").Single(x => x.TextContent.Trim() == text);
+
+    private void Click(string text) => Button(text).Click();
+}
