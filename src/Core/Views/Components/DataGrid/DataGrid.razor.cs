@@ -36,6 +36,12 @@ public partial class DataGrid<TBackendResult, TUiResult>
     [Parameter] public RenderFragment<TUiResult> DataGridRowActions { get; set; }
 
     private MudDataGrid<TUiResult> grid;
+
+    /// <summary>
+    /// Null without RowDetailsTemplate, since MudDataGrid adds a child row to every row otherwise.
+    /// </summary>
+    private RenderFragment<CellContext<TUiResult>> RowDetails =>
+        RowDetailsTemplate is null ? null : cell => RowDetailsTemplate(cell.Item);
     private int rowsPerPage;
     private bool pageSizeRead;
 
