@@ -1,14 +1,148 @@
 using System.Linq.Expressions;
 using Bunit;
+using AngleSharp.Dom;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using MudBlazor.Services;
 using Velranex.Core.Models.Technical.Query;
 using Velranex.Core.Views.Components.DataGrid;
+using Velranex.Core.Views.Plugin;
+using Velranex.Core.Views.Plugin.DataGrid;
+using Velranex.Workflow.Interfaces;
+using Velranex.Workflow.Models.WorkflowElements.Template;
+using Velranex.Workflow.Views.Pages;
 using Xunit;
 
 namespace Velranex.Workflow.Views.Tests;
+
+/// <summary>
+/// The workflow templates page as the example joins it.
+/// </summary>
+public class WorkflowTemplatesTests
+{
+    private static string[] Ids(IRenderedComponent<IComponent> page) =>
+        page.FindAll("tbody tr td:nth-child(2) h6").Select(x => x.TextContent.Trim()).ToArray();
+
+    private static IElement Row(IRenderedComponent<IComponent> page, string id) =>
+        page.FindAll("tbody tr").Single(x => x.QuerySelector("td:nth-child(2) h6")?.TextContent.Trim() == id);
+
+    /// <summary>
+    /// The page beside MudBlazor's providers, all in one rendered root so the dialog and the
+    /// toast can be found too.
+    /// </summary>
+    private static IRenderedComponent<IComponent> OpenPage(ExampleTestContext context)
+    {
+        var page = context.Render(b =>
+        {
+            b.OpenComponent<MudPopoverProvider>(0);
+            b.CloseComponent();
+            b.OpenComponent<MudDialogProvider>(1);
+            b.CloseComponent();
+            b.OpenComponent<MudSnackbarProvider>(2);
+            b.CloseComponent();
+            b.OpenComponent<WorkflowTemplates>(3);
+            b.CloseComponent();
+        });
+        page.WaitForAssertion(() => Assert.NotEmpty(Ids(page)));
+        return page;
+    }
+
+    private static async Task<bool> Held(ExampleTestContext context, int id) =>
+        (await context.Services.GetRequiredService<IWorkflowTemplateService>().Get(new QueryObject())).Any(x => x.EntryId == id);
+
+    [Fact]
+    public async Task TheTemplatesShowNewestFirstWithTheirStepsAndOkDeletesOne()
+    {
+        using var context = new ExampleTestContext();
+        var page = OpenPage(context);
+        Assert.Equal(new[] { "3", "2", "1", "4", "5", "6", "7", "8", "9", "10" }, Ids(page));
+        Assert.Equal("4", Row(page, "2").QuerySelector("td:nth-child(6)").TextContent.Trim());
+
+        Assert.Empty(page.FindAll("tbody table"));
+        Row(page, "2").QuerySelector("td:first-child button").Click();
+        var details = page.FindAll("tbody table tbody tr").Select(x => string.Join("|", x.Children.Select(td => td.TextContent.Trim()))).ToArray();
+        Assert.Equal(new[] { "1|Notification from template", "2|Timing", "3|Remove user relationship", "4|Manual task" }, details);
+
+        Row(page, "2").QuerySelector("button.mud-button-outlined-error").Click();
+        page.WaitForAssertion(() => Assert.Contains("Delete the workflow template 2?", page.Find(".mud-dialog").TextContent));
+        page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "OK").Click();
+
+        page.WaitForAssertion(() => Assert.Equal(new[] { "3", "1", "4" }, Ids(page)[..3]));
+        Assert.Contains("Done", page.Find(".mud-snackbar").TextContent);
+        Assert.False(await Held(context, 2));
+    }
+
+    [Fact]
+    public async Task CancelInTheDeleteDialogLeavesTheTemplate()
+    {
+        using var context = new ExampleTestContext();
+        var page = OpenPage(context);
+
+        Row(page, "2").QuerySelector("button.mud-button-outlined-error").Click();
+        page.WaitForAssertion(() => page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "Cancel").Click());
+
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll(".mud-dialog")));
+        Assert.Equal(new[] { "3", "2", "1" }, Ids(page)[..3]);
+        Assert.Empty(page.FindAll(".mud-snackbar"));
+        Assert.True(await Held(context, 2));
+    }
+
+    [Fact]
+    public void WithoutDeleteInTheOperationsNoRowHasTheDeleteButton()
+    {
+        using var context = new ExampleTestContext(settings =>
+            settings["UiSettings"]!["Workflow"]!["WorkflowTemplates"]!["Operations"]!.AsArray().Clear());
+        var page = OpenPage(context);
+
+        Assert.Empty(page.FindAll("button.mud-button-outlined-error"));
+    }
+
+    private class ToolbarPlugin : UIDialogActionPluginBase<WorkflowTemplate>
+    {
+        public override RenderFragment ActionRenderer => b =>
+        {
+            b.OpenElement(0, "button");
+            b.AddAttribute(1, "class", "toolbar-plugin");
+            b.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => AfterRun.InvokeAsync()));
+            b.CloseElement();
+        };
+    }
+
+    private class RowPlugin : UIDataGridActionPluginBase<WorkflowTemplate>
+    {
+        public override RenderFragment<WorkflowTemplate> GridActionRenderer => template => b =>
+        {
+            b.OpenElement(0, "span");
+            b.AddAttribute(1, "class", "row-plugin");
+            b.AddContent(2, template.EntryId);
+            b.CloseElement();
+        };
+    }
+
+    [Fact]
+    public async Task RegisteredPluginsShowInTheToolbarAndEachRowAndTheirAfterRunReloadsTheGrid()
+    {
+        UIPluginContainer.Clear();
+        UIPluginContainer.RegisterUIPlugin<WorkflowTemplate>(new ToolbarPlugin());
+        UIPluginContainer.RegisterUIPlugin<WorkflowTemplate>(new RowPlugin());
+        try
+        {
+            using var context = new ExampleTestContext();
+            var page = OpenPage(context);
+            Assert.Equal(Ids(page), page.FindAll(".row-plugin").Select(x => x.TextContent).ToArray());
+
+            await context.Services.GetRequiredService<IWorkflowTemplateService>().Delete(3, null);
+            page.Find(".mud-toolbar .toolbar-plugin").Click();
+            page.WaitForAssertion(() => Assert.Equal(new[] { "2", "1" }, Ids(page)[..2]));
+        }
+        finally
+        {
+            UIPluginContainer.Clear();
+        }
+    }
+}
 
 /// <summary>
 /// The grid's rules: what it hands its DataSource for sorts, pages and page sizes.

@@ -7,7 +7,7 @@ namespace Velranex.Core.Views.Components.DataGrid;
 
 /// <summary>
 /// One column of a DataGrid: the item's Property (sorted and filtered by its member name), shown
-/// through CellTemplate.
+/// through CellTemplate; without a Property, a column of CellTemplate alone.
 /// </summary>
 public class DataGridColumn<TUiResult> : ComponentBase
 {
@@ -33,21 +33,31 @@ public class DataGridColumn<TUiResult> : ComponentBase
     /// </summary>
     protected override void OnParametersSet()
     {
+        if (Property is null)
+            return;
         var body = Property.Body is UnaryExpression { NodeType: ExpressionType.Convert } convert ? convert.Operand : Property.Body;
         typedProperty = Expression.Lambda(body, Property.Parameters);
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent(0, typeof(PropertyColumn<,>).MakeGenericType(typeof(TUiResult), typedProperty.ReturnType));
-        builder.AddAttribute(1, "Property", typedProperty);
+        if (Property is null)
+        {
+            builder.OpenComponent<TemplateColumn<TUiResult>>(0);
+        }
+        else
+        {
+            builder.OpenComponent(0, typeof(PropertyColumn<,>).MakeGenericType(typeof(TUiResult), typedProperty.ReturnType));
+            builder.AddAttribute(1, "Property", typedProperty);
+        }
         builder.AddAttribute(2, "Title", Title);
         builder.AddAttribute(3, "StickyLeft", Sticky);
         builder.AddAttribute(4, "Sortable", (bool?)Sortable);
         builder.AddAttribute(5, "Filterable", (bool?)Filterable);
-        builder.AddAttribute(6, "InitialDirection", InitialDirection);
         if (CellTemplate is not null)
-            builder.AddAttribute(7, "CellTemplate", (RenderFragment<CellContext<TUiResult>>)(cell => CellTemplate(cell.Item)));
+            builder.AddAttribute(6, "CellTemplate", (RenderFragment<CellContext<TUiResult>>)(cell => CellTemplate(cell.Item)));
+        if (Property is not null)
+            builder.AddAttribute(7, "InitialDirection", InitialDirection);
         builder.CloseComponent();
     }
 
@@ -55,7 +65,7 @@ public class DataGridColumn<TUiResult> : ComponentBase
     /// The grid's DefaultSorting direction when it sorts by this column's member.
     /// </summary>
     private SortDirection InitialDirection =>
-        DefaultSorting is { } sorting && MemberName(sorting.Property) == MemberName(Property) ? sorting.Direction : SortDirection.None;
+        DefaultSorting is { } sorting && Property is not null && MemberName(sorting.Property) == MemberName(Property) ? sorting.Direction : SortDirection.None;
 
     private static string MemberName(LambdaExpression expression) =>
         ((expression.Body as UnaryExpression)?.Operand ?? expression.Body) is MemberExpression member ? member.Member.Name : null;
