@@ -7,6 +7,7 @@ using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using MudBlazor.Services;
 using Velranex.Core.Models.Technical.Query;
+using Velranex.Core.Models.Technical.Query.Filter;
 using Velranex.Core.Views.Components.DataGrid;
 using Velranex.Core.Views.Plugin;
 using Velranex.Core.Views.Plugin.DataGrid;
@@ -153,6 +154,8 @@ public class DataGridTests : BunitContext, IAsyncLifetime
 
     private readonly List<Item> items = Enumerable.Range(1, 25).Select(i => new Item(i, DateTime.Today.AddDays(-i))).ToList();
     private readonly List<QueryObject> queries = new();
+    private List<QueryFilter> countedFilters;
+    private IRenderedComponent<MudPopoverProvider> popovers;
 
     public DataGridTests()
     {
@@ -164,14 +167,12 @@ public class DataGridTests : BunitContext, IAsyncLifetime
 
     Task IAsyncLifetime.DisposeAsync() => base.DisposeAsync().AsTask();
 
-    private IRenderedComponent<MudPopoverProvider> popovers;
-
     private IRenderedComponent<DataGrid<Item, Item>> RenderGrid()
     {
         popovers = Render<MudPopoverProvider>();
         return Render<DataGrid<Item, Item>>(p => p
             .Add(x => x.DataSource, async (f, s, o, l) => Page(QueryObject.FromBasicParts(f, s, o, l)))
-            .Add(x => x.FilteredItemsCount, async f => items.Count)
+            .Add(x => x.FilteredItemsCount, async f => { countedFilters = f.ToList(); return items.Count; })
             .Add(x => x.PageSizeOptions, new[] { 10, 20 })
             .Add(x => x.UserPreferenceStorageKey, "grid")
             .Add(x => x.DefaultSorting, ((Expression<Func<Item, object>>)(x => x.CreatedAt), SortDirection.Descending))
@@ -240,5 +241,19 @@ public class DataGridTests : BunitContext, IAsyncLifetime
         grid.WaitForAssertion(() => Assert.Equal("CreatedAt desc 0+10", Describe(queries.Last())));
         Assert.Equal(new object[] { "grid", "10" }, JSInterop.VerifyInvoke("localStorage.setItem").Arguments);
         Assert.Equal(10, grid.FindAll("tbody tr").Count);
+    }
+
+    [Fact]
+    public async Task AColumnFilterReachesDataSourceAndCountUnderTheMemberName()
+    {
+        var grid = RenderGrid();
+        var mudGrid = grid.FindComponent<MudDataGrid<Item>>().Instance;
+        var column = grid.FindComponent<PropertyColumn<Item, int>>().Instance;
+
+        await grid.InvokeAsync(() => mudGrid.AddFilterAsync(new FilterDefinition<Item> { Column = column, Operator = FilterOperator.Number.Equal, Value = 7 }));
+
+        var filter = Assert.Single(queries.Last().Filters);
+        Assert.Equal(("EntryId", FilterType.Equal, (object)7), (filter.Name, filter.FilterType, filter.Value));
+        Assert.Same(filter.Value, Assert.Single(countedFilters).Value);
     }
 }
