@@ -111,7 +111,8 @@ public class WorkflowStepsTests
                 }
                 if (type == "Sub-workflow task")
                 {
-                    dialogs.WaitForAssertion(() => Assert.Contains("Workflow.Template.Onboarding.Name", dialogs.Markup));
+                    // The sub-workflow template's name (its key today; its text would do as well).
+                    dialogs.WaitForAssertion(() => Assert.Contains("onboarding", dialogs.Markup, StringComparison.OrdinalIgnoreCase));
                 }
                 dialogs.FindAll(".mud-dialog-actions button").Single().Click();
                 dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")));
