@@ -111,8 +111,7 @@ public class WorkflowStepsTests
                 }
                 if (type == "Sub-workflow task")
                 {
-                    // The sub-workflow template's name (its key today; its text would do as well).
-                    dialogs.WaitForAssertion(() => Assert.Contains("onboarding", dialogs.Markup, StringComparison.OrdinalIgnoreCase));
+                    dialogs.WaitForAssertion(() => Assert.Contains("Employee onboarding", dialogs.Markup));
                 }
                 dialogs.FindAll(".mud-dialog-actions button").Single().Click();
                 dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")));

@@ -55,7 +55,7 @@ public class SubWorkflowTaskComponent : ClinSysComponentBase
         builder.AddAttribute(7, "ChildContent", (RenderFragment)(content =>
         {
             // Stays empty until the lookup finishes or when no template was found.
-            content.AddContent(8, workFlowTemplate == null ? string.Empty : workFlowTemplate.Name);
+            content.AddContent(8, workFlowTemplate == null ? string.Empty : localization.GetStringOrDefault(workFlowTemplate.Name, ""));
         }));
         builder.CloseComponent();
 
