@@ -151,6 +151,12 @@ public class StartWorkflowBulk : UiElement
                 grid.CloseComponent();
             }));
             content.CloseComponent();
+
+            content.OpenComponent<SpreadSheetQueryEditor>(36);
+            content.AddAttribute(52, "RequiredTypesAndColumns", requiredTypesAndColumns);
+            content.AddAttribute(59, "QueryChanged", EventCallback.Factory.Create<SpreadsheetQuery>(this, UserFilterChanged));
+            content.AddComponentReferenceCapture(75, value => queryEditor = (SpreadSheetQueryEditor)value);
+            content.CloseComponent();
         }));
         builder.CloseComponent();
     }
