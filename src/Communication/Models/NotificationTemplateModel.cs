@@ -7,7 +7,4 @@ namespace Velranex.Communication.Models;
 /// </summary>
 public class NotificationTemplateModel : DescribedEntity
 {
-    public string Subject { get; set; }
-
-    public string Body { get; set; }
 }

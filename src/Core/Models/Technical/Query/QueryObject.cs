@@ -44,12 +44,6 @@ public class QueryObject
         return this;
     }
 
-    public QueryObject AddSorting(string propertyName, bool descending)
-    {
-        Sorting.Add(new QuerySorting { PropertyName = propertyName, Descending = descending });
-        return this;
-    }
-
     /// <summary>
     /// Builds a query from the parts a data grid hands its data source.
     /// </summary>
