@@ -119,29 +119,29 @@ public class OwnWorkflowInstancesComponentTests : BunitContext, IAsyncLifetime
     }
 
     [Fact]
-    public void ClearingTheAutocompleteRaisesNull()
+    public async Task ClearingTheAutocompleteRaisesNull()
     {
         var picked = "none";
         var cut = Render<Autocomplete<string>>(p => p.Add(x => x.SelectedValue, "Anna").Add(x => x.Clearable, true)
             .Add(x => x.SelectedValueChanged, value => picked = value));
 
-        cut.Find(".mud-input-clear-button").Click();
+        await cut.Find(".mud-input-clear-button").ClickAsync(new());
 
         Assert.Null(picked);
     }
 
     [Fact]
-    public void EnumSelectOffersEachValueByItsTextAndItsEmptyChoiceMeansNull()
+    public async Task EnumSelectOffersEachValueByItsTextAndItsEmptyChoiceMeansNull()
     {
         WorkflowStatus? picked = WorkflowStatus.Active;
         var cut = Render<NullableEnumSelect<WorkflowStatus, WorkflowLanguageModel>>(p => p.Add(x => x.SelectedValue, WorkflowStatus.Active)
             .Add(x => x.Placeholder, "All").Add(x => x.SelectedValueChanged, value => picked = value));
 
-        cut.Find(".mud-select .mud-input-control").Click();
-        var items = popovers.FindAll(".mud-list-item");
+        await cut.Find(".mud-select .mud-input-control").ClickAsync(new());
 
-        Assert.Equal(["All", "Pending", "Active", "Completed", "Failed", "Stopped"], items.Select(x => x.TextContent.Trim()));
-        items[0].Click();
+        popovers.WaitForAssertion(() => Assert.Equal(["All", "Pending", "Active", "Completed", "Failed", "Stopped"],
+            popovers.FindAll(".mud-list-item").Select(x => x.TextContent.Trim())));
+        await popovers.FindAll(".mud-list-item")[0].ClickAsync(new());
         Assert.Null(picked);
     }
 }

@@ -33,20 +33,20 @@ public class StartWorkflowTests : IDisposable
     public async Task StartsOneActiveInstancePerChosenUserAndReturnsToTheFirstStep()
     {
         var before = await Instances();
-        PickTemplate(1);
-        Click("Next");
-        AddUser("ben.carter");
-        AddUser("clara.diaz");
-        Click("Next");
-        Pick(page.FindComponent<Autocomplete<string>>(), "employee");
-        AssignRole(0, "david.evans");
-        AssignRole(1, "emma.fischer");
-        Click("Next");
+        await PickTemplate(1);
+        await Click("Next");
+        await AddUser("ben.carter");
+        await AddUser("clara.diaz");
+        await Click("Next");
+        await Pick(page.FindComponent<Autocomplete<string>>(), "employee");
+        await AssignRole(0, "david.evans");
+        await AssignRole(1, "emma.fischer");
+        await Click("Next");
 
         Assert.Contains("2 processes will be started", page.Markup);
         Assert.Contains("David Evans", page.Markup);
         Assert.Contains("Emma Fischer", page.Markup);
-        Click("Start");
+        await Click("Start");
 
         var started = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId)).ToList();
         Assert.Equal(2, started.Count);
@@ -59,48 +59,48 @@ public class StartWorkflowTests : IDisposable
     }
 
     [Fact]
-    public void NextWaitsForTheTemplateThenAUserThenEveryOtherRole()
+    public async Task NextWaitsForTheTemplateThenAUserThenEveryOtherRole()
     {
         Assert.True(Button("Next").HasAttribute("disabled"));
-        PickTemplate(1);
+        await PickTemplate(1);
         Assert.False(Button("Next").HasAttribute("disabled"));
-        Click("Next");
+        await Click("Next");
 
         Assert.Contains("mud-chip-color-success", page.Find(".velranex-wizard-header .mud-chip").ClassName);
         Assert.StartsWith("2.", ActiveStepHeader());
         Assert.True(Button("Next").HasAttribute("disabled"));
-        AddUser("ben.carter");
+        await AddUser("ben.carter");
         Assert.False(Button("Next").HasAttribute("disabled"));
-        page.Find(".velranex-user-list .mud-chip-close-button").Click();
+        await page.Find(".velranex-user-list .mud-chip-close-button").ClickAsync(new());
         Assert.Empty(page.FindAll(".velranex-user-list .mud-chip"));
         Assert.True(Button("Next").HasAttribute("disabled"));
-        Click("Back");
+        await Click("Back");
         Assert.StartsWith("1.", ActiveStepHeader());
-        Click("Next");
-        AddUser("ben.carter");
-        Click("Next");
+        await Click("Next");
+        await AddUser("ben.carter");
+        await Click("Next");
 
         Assert.True(Button("Next").HasAttribute("disabled"));
-        Pick(page.FindComponent<Autocomplete<string>>(), "mentor");
+        await Pick(page.FindComponent<Autocomplete<string>>(), "mentor");
         Assert.Equal(2, page.FindComponents<VelranexUserSelector>().Count);
-        AssignRole(0, "david.evans");
+        await AssignRole(0, "david.evans");
         Assert.True(Button("Next").HasAttribute("disabled"));
-        AssignRole(1, "emma.fischer");
+        await AssignRole(1, "emma.fischer");
         Assert.False(Button("Next").HasAttribute("disabled"));
     }
 
     [Fact]
-    public void ATemplateWithOneRoleIsCompleteOnceItIsTheMainRole()
+    public async Task ATemplateWithOneRoleIsCompleteOnceItIsTheMainRole()
     {
         var store = context.Services.GetRequiredService<StandInStore>();
         store.Templates.Add(new WorkflowTemplate { EntryId = 99, Name = "Solo", ParticipantRoles = { ["self"] = "Everyone alone" } });
-        PickTemplate(99);
-        Click("Next");
-        AddUser("ben.carter");
-        Click("Next");
+        await PickTemplate(99);
+        await Click("Next");
+        await AddUser("ben.carter");
+        await Click("Next");
 
         Assert.True(Button("Next").HasAttribute("disabled"));
-        Pick(page.FindComponent<Autocomplete<string>>(), "self");
+        await Pick(page.FindComponent<Autocomplete<string>>(), "self");
         Assert.False(Button("Next").HasAttribute("disabled"));
     }
 
@@ -108,17 +108,17 @@ public class StartWorkflowTests : IDisposable
     public async Task EachListedUserGetsTheMainRoleAndEveryMapTheAssignedOthers()
     {
         var before = await Instances();
-        PickTemplate(2);
-        Click("Next");
-        AddUser("anna.berger");
-        AddUser("ben.carter");
-        AddUser("anna.berger");
-        AddUser("greta.hansen");
-        Click("Next");
-        Pick(page.FindComponent<Autocomplete<string>>(), "manager");
-        AssignRole(0, "felix.gruber");
-        Click("Next");
-        Click("Start");
+        await PickTemplate(2);
+        await Click("Next");
+        await AddUser("anna.berger");
+        await AddUser("ben.carter");
+        await AddUser("anna.berger");
+        await AddUser("greta.hansen");
+        await Click("Next");
+        await Pick(page.FindComponent<Autocomplete<string>>(), "manager");
+        await AssignRole(0, "felix.gruber");
+        await Click("Next");
+        await Click("Start");
 
         var maps = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId))
             .Select(x => $"{x.Participants["manager"].Username}/{x.Participants["employee"].Username}").Order();
@@ -128,29 +128,29 @@ public class StartWorkflowTests : IDisposable
     private Task<IEnumerable<WorkflowInstanceHeader>> Instances()
         => context.Services.GetRequiredService<IWorkflowInstanceService>().GetWorkflowInstanceHeader(new QueryObject());
 
-    private void PickTemplate(int entryId)
+    private async Task PickTemplate(int entryId)
     {
-        var templates = context.Services.GetRequiredService<IWorkflowTemplateService>().Get(new QueryObject()).Result;
-        Pick(page.FindComponent<Autocomplete<WorkflowTemplate>>(), templates.Single(x => x.EntryId == entryId));
+        var templates = await context.Services.GetRequiredService<IWorkflowTemplateService>().Get(new QueryObject());
+        await Pick(page.FindComponent<Autocomplete<WorkflowTemplate>>(), templates.Single(x => x.EntryId == entryId));
     }
 
-    private void AddUser(string username)
+    private Task AddUser(string username)
         => PickUser(page.FindComponent<CustomUserList>().FindComponent<VelranexUserSelector>(), username);
 
-    private void AssignRole(int row, string username) => PickUser(page.FindComponents<VelranexUserSelector>()[row], username);
+    private Task AssignRole(int row, string username) => PickUser(page.FindComponents<VelranexUserSelector>()[row], username);
 
-    private void PickUser(IRenderedComponent<VelranexUserSelector> selector, string username)
+    private async Task PickUser(IRenderedComponent<VelranexUserSelector> selector, string username)
     {
-        var user = context.Services.GetRequiredService<IUserService>().SearchUsers(username, 1).Result.Single();
-        selector.InvokeAsync(() => selector.Instance.SelectedUserChanged.InvokeAsync(user));
+        var user = (await context.Services.GetRequiredService<IUserService>().SearchUsers(username, 1)).Single();
+        await selector.InvokeAsync(() => selector.Instance.SelectedUserChanged.InvokeAsync(user));
     }
 
-    private static void Pick<T>(IRenderedComponent<Autocomplete<T>> autocomplete, T value)
+    private static Task Pick<T>(IRenderedComponent<Autocomplete<T>> autocomplete, T value)
         => autocomplete.InvokeAsync(() => autocomplete.Instance.SelectedValueChanged.InvokeAsync(value));
 
     private string ActiveStepHeader() => page.Find(".velranex-wizard-active").TextContent.Trim();
 
     private IElement Button(string text) => page.FindAll("button").Single(x => x.TextContent.Trim() == text);
 
-    private void Click(string text) => Button(text).Click();
+    private Task Click(string text) => Button(text).ClickAsync(new());
 }

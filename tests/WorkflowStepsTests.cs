@@ -43,14 +43,14 @@ public class WorkflowStepsTests
             .Select(x => x.GetAttribute("title") + (x.HasAttribute("disabled") ? " (disabled)" : "")));
 
     [Fact]
-    public void RowDetailsShowProgressAndStepsAndForceAdvanceShowsTheToast()
+    public async Task RowDetailsShowProgressAndStepsAndForceAdvanceShowsTheToast()
     {
         using var context = new ExampleTestContext();
         var page = context.RenderPage<OwnWorkflowInstances>();
         page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("tbody tr")));
 
         // Health program 3: diary (weight 2) and sub-workflow done, of 5.
-        page.FindAll("tbody tr").First(x => x.QuerySelector("h6")?.TextContent.Trim() == "3").QuerySelector("button")!.Click();
+        await page.FindAll("tbody tr").First(x => x.QuerySelector("h6")?.TextContent.Trim() == "3").QuerySelector("button")!.ClickAsync(new());
         page.WaitForAssertion(() => Assert.Contains("60%", page.Markup));
         var steps = page.FindComponent<WorkflowOperationDynamic>();
         steps.WaitForAssertion(() => Assert.Equal(4, steps.FindAll("tbody tr").Count));
@@ -58,7 +58,7 @@ public class WorkflowStepsTests
         Assert.Contains("Notification from template", failed.TextContent);
         Assert.Contains("Anna Berger", steps.FindAll("tbody tr")[0].TextContent);
 
-        failed.QuerySelector($"button[title='{ForceAdvance}']")!.Click();
+        await failed.QuerySelector($"button[title='{ForceAdvance}']")!.ClickAsync(new());
 
         var snackbar = context.Services.GetRequiredService<ISnackbar>();
         page.WaitForAssertion(() => Assert.Equal("Done", snackbar.ShownSnackbars.Single().Message));
@@ -92,7 +92,7 @@ public class WorkflowStepsTests
     }
 
     [Fact]
-    public void EveryStepTypeOpensItsViewWithItsTypeAsHeaderAndCancelClosesIt()
+    public async Task EveryStepTypeOpensItsViewWithItsTypeAsHeaderAndCancelClosesIt()
     {
         using var context = new ExampleTestContext();
         var dialogs = context.Render<MudDialogProvider>();
@@ -103,6 +103,7 @@ public class WorkflowStepsTests
             foreach (var row in steps.FindAll("tbody tr").ToList())
             {
                 var type = row.QuerySelectorAll("td")[2].TextContent.Trim();
+                // Not awaited: the click's handler waits for the dialog to close.
                 row.QuerySelector("button[title='View step']")!.Click();
                 dialogs.WaitForAssertion(() => Assert.Contains(type, dialogs.Find(".mud-dialog-title").TextContent));
                 if (type == "Notification from template")
@@ -113,7 +114,7 @@ public class WorkflowStepsTests
                 {
                     dialogs.WaitForAssertion(() => Assert.Contains("Employee onboarding", dialogs.Markup));
                 }
-                dialogs.FindAll(".mud-dialog-actions button").Single().Click();
+                await dialogs.FindAll(".mud-dialog-actions button").Single().ClickAsync(new());
                 dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")));
                 types.Add(type);
             }

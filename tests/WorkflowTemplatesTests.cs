@@ -19,8 +19,10 @@ using Xunit;
 namespace Velranex.Workflow.Views.Tests;
 
 /// <summary>
-/// The workflow templates page as the example joins it.
+/// The workflow templates page as the example joins it. Its plugin test fills the static
+/// UIPluginContainer, so the class runs alone, never beside another class's page renders.
 /// </summary>
+[Collection(nameof(UIPluginContainer))]
 public class WorkflowTemplatesTests
 {
     private static string[] Ids(IRenderedComponent<IComponent> page) =>
@@ -62,16 +64,17 @@ public class WorkflowTemplatesTests
         Assert.Equal("4", Row(page, "2").QuerySelector("td:nth-child(6)").TextContent.Trim());
 
         Assert.Empty(page.FindAll("tbody table"));
-        Row(page, "2").QuerySelector("td:first-child button").Click();
-        var details = page.FindAll("tbody table tbody tr").Select(x => string.Join("|", x.Children.Select(td => td.TextContent.Trim()))).ToArray();
-        Assert.Equal(new[] { "1|Notification from template", "2|Timing", "3|Remove user relationship", "4|Manual task" }, details);
+        await Row(page, "2").QuerySelector("td:first-child button").ClickAsync(new());
+        page.WaitForAssertion(() => Assert.Equal(new[] { "1|Notification from template", "2|Timing", "3|Remove user relationship", "4|Manual task" },
+            page.FindAll("tbody table tbody tr").Select(x => string.Join("|", x.Children.Select(td => td.TextContent.Trim())))));
 
+        // Not awaited: the click's handler waits for the dialog's answer.
         Row(page, "2").QuerySelector("button.mud-button-outlined-error").Click();
         page.WaitForAssertion(() => Assert.Contains("Delete the workflow template 2?", page.Find(".mud-dialog").TextContent));
-        page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "OK").Click();
+        await page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "OK").ClickAsync(new());
 
         page.WaitForAssertion(() => Assert.Equal(new[] { "3", "1", "4" }, Ids(page)[..3]));
-        Assert.Contains("Done", page.Find(".mud-snackbar").TextContent);
+        page.WaitForAssertion(() => Assert.Contains("Done", page.Find(".mud-snackbar").TextContent));
         Assert.False(await Held(context, 2));
     }
 
@@ -82,7 +85,8 @@ public class WorkflowTemplatesTests
         var page = OpenPage(context);
 
         Row(page, "2").QuerySelector("button.mud-button-outlined-error").Click();
-        page.WaitForAssertion(() => page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "Cancel").Click());
+        page.WaitForAssertion(() => Assert.Single(page.FindAll(".mud-dialog button"), x => x.TextContent.Trim() == "Cancel"));
+        await page.FindAll(".mud-dialog button").Single(x => x.TextContent.Trim() == "Cancel").ClickAsync(new());
 
         page.WaitForAssertion(() => Assert.Empty(page.FindAll(".mud-dialog")));
         Assert.Equal(new[] { "3", "2", "1" }, Ids(page)[..3]);
@@ -135,7 +139,7 @@ public class WorkflowTemplatesTests
             Assert.Equal(Ids(page), page.FindAll(".row-plugin").Select(x => x.TextContent).ToArray());
 
             await context.Services.GetRequiredService<IWorkflowTemplateService>().Delete(3, null);
-            page.Find(".mud-toolbar .toolbar-plugin").Click();
+            await page.Find(".mud-toolbar .toolbar-plugin").ClickAsync(new());
             page.WaitForAssertion(() => Assert.Equal(new[] { "2", "1" }, Ids(page)[..2]));
         }
         finally
@@ -144,6 +148,9 @@ public class WorkflowTemplatesTests
         }
     }
 }
+
+[CollectionDefinition(nameof(UIPluginContainer), DisableParallelization = true)]
+public class UIPluginContainerCollection;
 
 /// <summary>
 /// The grid's rules: what it hands its DataSource for sorts, pages and page sizes.
@@ -207,37 +214,39 @@ public class DataGridTests : BunitContext, IAsyncLifetime
     private string FirstRowId(IRenderedComponent<DataGrid<Item, Item>> grid) => grid.Find("tbody tr td").TextContent.Trim();
 
     [Fact]
-    public void DefaultSortThenAClickedHeaderAndThePagesReachTheDataSource()
+    public async Task DefaultSortThenAClickedHeaderAndThePagesReachTheDataSource()
     {
         var grid = RenderGrid();
         grid.WaitForAssertion(() => Assert.Equal("CreatedAt desc 0+10", Describe(queries.Last())));
         Assert.Equal("#1", FirstRowId(grid));
         Assert.Single(grid.FindAll(".sortable-column-header"));
 
-        grid.Find(".sortable-column-header").Click();
-        grid.Find(".sortable-column-header").Click();
-        Assert.Equal("EntryId desc 0+10", Describe(queries.Last()));
-        Assert.Equal("#25", FirstRowId(grid));
+        await grid.Find(".sortable-column-header").ClickAsync(new());
+        await grid.Find(".sortable-column-header").ClickAsync(new());
+        grid.WaitForAssertion(() => Assert.Equal("EntryId desc 0+10", Describe(queries.Last())));
+        grid.WaitForAssertion(() => Assert.Equal("#25", FirstRowId(grid)));
 
-        grid.FindAll(".mud-table-pagination-actions button")[2].Click();
-        Assert.Equal("EntryId desc 10+10", Describe(queries.Last()));
-        Assert.Equal("#15", FirstRowId(grid));
+        await grid.FindAll(".mud-table-pagination-actions button")[2].ClickAsync(new());
+        grid.WaitForAssertion(() => Assert.Equal("EntryId desc 10+10", Describe(queries.Last())));
+        grid.WaitForAssertion(() => Assert.Equal("#15", FirstRowId(grid)));
 
-        grid.InvokeAsync(() => grid.Instance.RefreshPageData());
+        await grid.InvokeAsync(() => grid.Instance.RefreshPageData());
         Assert.Equal("EntryId desc 10+10", Describe(queries.Last()));
-        grid.InvokeAsync(() => grid.Instance.RefreshData());
-        Assert.Equal("EntryId desc 0+10", Describe(queries.Last()));
+        // When not on the first page RefreshData goes there, and MudDataGrid loads it after the call returns.
+        await grid.InvokeAsync(() => grid.Instance.RefreshData());
+        grid.WaitForAssertion(() => Assert.Equal("EntryId desc 0+10", Describe(queries.Last())));
     }
 
     [Fact]
-    public void ThePageSizeChosenIsStoredAndTheGridOpensWithIt()
+    public async Task ThePageSizeChosenIsStoredAndTheGridOpensWithIt()
     {
         JSInterop.Setup<string>("localStorage.getItem", "grid").SetResult("20");
         var grid = RenderGrid();
         grid.WaitForAssertion(() => Assert.Equal("CreatedAt desc 0+20", Describe(queries.Last())));
 
-        grid.Find(".mud-table-pagination-select").Click();
-        popovers.FindAll(".mud-list-item").Single(x => x.TextContent.Trim() == "10").Click();
+        await grid.Find(".mud-table-pagination-select").ClickAsync(new());
+        popovers.WaitForAssertion(() => Assert.Single(popovers.FindAll(".mud-list-item"), x => x.TextContent.Trim() == "10"));
+        await popovers.FindAll(".mud-list-item").Single(x => x.TextContent.Trim() == "10").ClickAsync(new());
         grid.WaitForAssertion(() => Assert.Equal("CreatedAt desc 0+10", Describe(queries.Last())));
         Assert.Equal(new object[] { "grid", "10" }, JSInterop.VerifyInvoke("localStorage.setItem").Arguments);
         Assert.Equal(10, grid.FindAll("tbody tr").Count);
