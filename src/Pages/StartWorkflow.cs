@@ -249,12 +249,12 @@ namespace Velranex.Workflow.Views.Pages
         }
 
         /// <summary>
-        /// The Start button's click handler, awaited by the button, so the page renders again once
-        /// it is done. It builds one participant map per selected user, sends them all
+        /// Runs as an async void click handler, so exceptions thrown after the await are not
+        /// observed by the caller. It builds one participant map per selected user, sends them all
         /// in one StartMultiWorkflow call and then resets the page, whether or not anything was
         /// sent.
         /// </summary>
-        private async Task StartInstance()
+        private async void StartInstance()
         {
             activestep?.SetSeverity(Severity.Success);
             isLoading = true;

@@ -533,7 +533,7 @@ public class StartWorkflowBulk : UiElement
         return availableUsersResponse;
     }
 
-    private async Task StartInstance()
+    private async void StartInstance()
     {
         // All three values are needed to build the request. Without them the click does nothing,
         // and the wizard and loading state stay as they are.
