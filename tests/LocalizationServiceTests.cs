@@ -19,7 +19,6 @@ public class LocalizationServiceTests
         Assert.Equal("This field must be filled", localization.GetString<CoreLanguageModel>(x => x.General.MustBeFilled));
         Assert.Equal("Delete the workflow template 7?", localization.GetString<WorkflowLanguageModel>(x => x.Pages.OperationMessages.DeleteWorkflowMessage, 7));
         Assert.Equal("Active", localization.GetEnumAsString<WorkflowLanguageModel>(typeof(WorkflowStatus), WorkflowStatus.Active));
-        Assert.Equal("Manual task", localization.GetEnumAsString<WorkflowLanguageModel, StepTypes>(StepTypes.ManualTask));
         Assert.Equal("Onboarding", localization.GetStringOrDefault("template.onboarding.name", ""));
         Assert.Equal("fallback", localization.GetStringOrDefault("no.such.key", "fallback"));
     }

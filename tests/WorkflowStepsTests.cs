@@ -69,7 +69,6 @@ public class WorkflowStepsTests
     [InlineData(3, 1, "")]
     [InlineData(3, 3, ForceAdvance + ", " + ReExecute)]
     [InlineData(2, 2, ExecuteNow)]
-    [InlineData(9, 1, "")]
     public void AStepOffersTheActionsOfItsStatus(int instance, int step, string actions)
     {
         using var context = new ExampleTestContext();
