@@ -3,6 +3,7 @@ using MudBlazor;
 using Velranex.Core.Models.General;
 using Velranex.Core.Models.UI;
 using Velranex.Core.Shared.UI;
+using Velranex.Core.Views.Components.Base;
 using Velranex.Workflow.Interfaces;
 using Velranex.Workflow.Models;
 using Velranex.Workflow.Models.UI;
@@ -43,7 +44,7 @@ public partial class WorkflowOperationDynamic
 
     private bool IsAllowed(UiOperation operation)
     {
-        var settings = uiSettings?.Values.OfType<WorkflowUiSettingsModel>().FirstOrDefault();
+        var settings = UiElement.FindModel<WorkflowUiSettingsModel>(uiSettings);
         return settings is not null && (UiSettingsSelector?.Invoke(settings)?.Contains(operation) ?? false);
     }
 

@@ -45,6 +45,9 @@ public abstract class UiElement : ClinSysComponentBase
         where TModel : UiSettingsModel
         => GetUiParameter(selector)?.Contains(operation) ?? false;
 
-    private static TModel FindModel<TModel>(IReadOnlyDictionary<string, UiSettingsModel> settings) where TModel : UiSettingsModel
+    /// <summary>
+    /// The settings model of that type, or null where it is missing.
+    /// </summary>
+    internal static TModel FindModel<TModel>(IReadOnlyDictionary<string, UiSettingsModel> settings) where TModel : UiSettingsModel
         => settings?.Values.OfType<TModel>().FirstOrDefault();
 }

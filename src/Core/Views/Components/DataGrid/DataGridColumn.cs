@@ -35,8 +35,7 @@ public class DataGridColumn<TUiResult> : ComponentBase
     {
         if (Property is null)
             return;
-        var body = Property.Body is UnaryExpression { NodeType: ExpressionType.Convert } convert ? convert.Operand : Property.Body;
-        typedProperty = Expression.Lambda(body, Property.Parameters);
+        typedProperty = Expression.Lambda(Unboxed(Property), Property.Parameters);
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -68,5 +67,11 @@ public class DataGridColumn<TUiResult> : ComponentBase
         DefaultSorting is { } sorting && Property is not null && MemberName(sorting.Property) == MemberName(Property) ? sorting.Direction : SortDirection.None;
 
     private static string MemberName(LambdaExpression expression) =>
-        ((expression.Body as UnaryExpression)?.Operand ?? expression.Body) is MemberExpression member ? member.Member.Name : null;
+        Unboxed(expression) is MemberExpression member ? member.Member.Name : null;
+
+    /// <summary>
+    /// The expression's body without the conversion to object that a boxed member gets.
+    /// </summary>
+    private static Expression Unboxed(LambdaExpression expression) =>
+        expression.Body is UnaryExpression { NodeType: ExpressionType.Convert } convert ? convert.Operand : expression.Body;
 }
