@@ -12,9 +12,9 @@ namespace Velranex.StandIns;
 /// <summary>
 /// The instances of the store, run plainly. An instance's current steps are those not Completed,
 /// in step order. A step's operations need an Active instance: force advance takes any current
-/// step, re-execute a Failed one (back to Running), execute now a Queued one. A step completed
-/// (forced, or executed now) ends now and makes the next step Running; completing the last step
-/// completes the instance.
+/// step, re-execute a Failed or Created one (back to Running), execute now a Queued one. A step
+/// completed (forced, or executed now) ends now and makes the next step Running; completing the
+/// last step completes the instance.
 /// </summary>
 public class StandInWorkflowInstanceService(StandInStore store) : IWorkflowInstanceService
 {
@@ -70,7 +70,7 @@ public class StandInWorkflowInstanceService(StandInStore store) : IWorkflowInsta
         => Change(id, step => step.Status != WorkflowElementStatus.Completed, Complete);
 
     public Task<BackendResult> ReExecuteStep(WorkflowInstanceElementId id)
-        => Change(id, step => step.Status == WorkflowElementStatus.Failed, (instance, step) =>
+        => Change(id, step => step.Status is WorkflowElementStatus.Failed or WorkflowElementStatus.Created, (instance, step) =>
         {
             step.Status = WorkflowElementStatus.Running;
             step.EndedAt = null;

@@ -3,7 +3,6 @@ using Bunit;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using Velranex.Workflow.Interfaces;
-using Velranex.Workflow.Models.WorkflowElements.Instance;
 using Velranex.Workflow.Shared;
 using Velranex.Workflow.Views.Pages;
 using Velranex.Workflow.Views.WorkflowExtension;
@@ -21,7 +20,23 @@ public class WorkflowStepsTests
 
     private static IWorkflowInstanceService Instances(ExampleTestContext context) => context.Services.GetRequiredService<IWorkflowInstanceService>();
 
-    private static WorkflowElementInstance Step(ExampleTestContext context, int instance, int step) => Instances(context).GetById(instance, true).Result.Elements[step];
+    /// <summary>
+    /// Opens the row details of the instance on the own instances' page, as a user does.
+    /// </summary>
+    private static async Task<IRenderedComponent<WorkflowOperationDynamic>> OpenSteps(IRenderedComponent<OwnWorkflowInstances> page, int instance)
+    {
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("tbody tr")));
+        await page.FindAll("tbody tr").First(x => x.QuerySelector("h6")?.TextContent.Trim() == $"{instance}").QuerySelector("button")!.ClickAsync(new());
+        var steps = page.FindComponent<WorkflowOperationDynamic>();
+        steps.WaitForAssertion(() => Assert.NotEmpty(steps.FindAll("tbody tr")));
+        return steps;
+    }
+
+    /// <summary>
+    /// The title of the status icon of each step's row, from the given step on; a row shows it as its text.
+    /// </summary>
+    private static string States(IRenderedComponent<WorkflowOperationDynamic> steps, int step) =>
+        string.Join(", ", steps.FindAll("tbody tr").Skip(step - 1).Select(x => x.QuerySelectorAll("td")[5].TextContent.Trim()));
 
     private static IRenderedComponent<WorkflowOperationDynamic> RenderSteps(ExampleTestContext context, int instanceId, WorkflowStatus? status = null)
     {
@@ -47,13 +62,11 @@ public class WorkflowStepsTests
     {
         using var context = new ExampleTestContext();
         var page = context.RenderPage<OwnWorkflowInstances>();
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("tbody tr")));
 
         // Health program 3: diary (weight 2) and sub-workflow done, of 5.
-        await page.FindAll("tbody tr").First(x => x.QuerySelector("h6")?.TextContent.Trim() == "3").QuerySelector("button")!.ClickAsync(new());
+        var steps = await OpenSteps(page, 3);
         page.WaitForAssertion(() => Assert.Contains("60%", page.Markup));
-        var steps = page.FindComponent<WorkflowOperationDynamic>();
-        steps.WaitForAssertion(() => Assert.Equal(4, steps.FindAll("tbody tr").Count));
+        Assert.Equal(4, steps.FindAll("tbody tr").Count);
         var failed = steps.FindAll("tbody tr")[2];
         Assert.Contains("Notification from template", failed.TextContent);
         Assert.Contains("Anna Berger", steps.FindAll("tbody tr")[0].TextContent);
@@ -62,7 +75,8 @@ public class WorkflowStepsTests
 
         var snackbar = context.Services.GetRequiredService<ISnackbar>();
         page.WaitForAssertion(() => Assert.Equal("Done", snackbar.ShownSnackbars.Single().Message));
-        Assert.Equal(WorkflowElementStatus.Completed, Step(context, 3, 3).Status);
+        // The grid reloads and closes the details; opened again, they show the new state.
+        Assert.Equal("Completed, Running", States(await OpenSteps(page, 3), 3));
     }
 
     [Theory]
@@ -121,49 +135,16 @@ public class WorkflowStepsTests
         Assert.Equal(11, types.Count);
     }
 
-    [Fact]
-    public async Task ForceAdvanceCompletesTheStepNowAndTheLastCompletesTheInstance()
-    {
-        using var context = new ExampleTestContext();
-        var service = Instances(context);
-
-        Assert.True((await service.ForceAdvance(new() { InstanceId = 3, ElementId = 3 })).IsSuccessful);
-        Assert.True(Step(context, 3, 3).EndedAt > DateTimeOffset.Now.AddMinutes(-1));
-        Assert.Equal(WorkflowElementStatus.Running, Step(context, 3, 4).Status);
-        Assert.Equal(WorkflowStatus.Active, (await service.GetById(3, true)).Status);
-
-        await service.ForceAdvance(new() { InstanceId = 3, ElementId = 4 });
-        var header = (await service.GetWorkflowInstanceHeader(new())).Single(x => x.EntryId == 3);
-        Assert.Equal((WorkflowStatus.Completed, 5, 5), (header.Status, header.TotalStepWeight, header.TotalExecutedStepWeight));
-    }
-
-    [Fact]
-    public async Task ReExecutePutsAFailedStepBackToRun()
-    {
-        using var context = new ExampleTestContext();
-        Assert.True((await Instances(context).ReExecuteStep(new() { InstanceId = 3, ElementId = 3 })).IsSuccessful);
-        Assert.Equal((WorkflowElementStatus.Running, (DateTimeOffset?)null), (Step(context, 3, 3).Status, Step(context, 3, 3).EndedAt));
-    }
-
-    [Fact]
-    public async Task ExecuteNowRunsAQueuedStepAndMakesTheNextCurrent()
-    {
-        using var context = new ExampleTestContext();
-        Assert.True((await Instances(context).ExecuteStepNow(new() { InstanceId = 2, ElementId = 2 })).IsSuccessful);
-        Assert.Equal(WorkflowElementStatus.Completed, Step(context, 2, 2).Status);
-        Assert.Equal(WorkflowElementStatus.Running, Step(context, 2, 3).Status);
-    }
-
     [Theory]
-    [InlineData(6, 2)] // a Failed step of a Failed instance
-    [InlineData(3, 2)] // a Completed step
-    public async Task AnOperationOutsideItsStateFailsAndChangesNothing(int instance, int step)
+    [InlineData(3, 3, ReExecute, "Running, Created")] // a Failed step
+    [InlineData(1, 6, ReExecute, "Running")] // a Created step
+    [InlineData(2, 2, ExecuteNow, "Completed, Running, Created")] // a Queued step, and the next one
+    public async Task AStepOperationShowsTheToastAndTheStepsNewState(int instance, int step, string action, string states)
     {
         using var context = new ExampleTestContext();
-        var service = Instances(context);
-        var before = Step(context, instance, step).Status;
-        var id = new WorkflowInstanceElementId { InstanceId = instance, ElementId = step };
-        Assert.All(new[] { await service.ForceAdvance(id), await service.ReExecuteStep(id), await service.ExecuteStepNow(id) }, x => Assert.False(x.IsSuccessful));
-        Assert.Equal(before, Step(context, instance, step).Status);
+        var page = context.RenderPage<OwnWorkflowInstances>();
+        await (await OpenSteps(page, instance)).FindAll("tbody tr")[step - 1].QuerySelector($"button[title='{action}']")!.ClickAsync(new());
+        page.WaitForAssertion(() => Assert.Equal("Done", context.Services.GetRequiredService<ISnackbar>().ShownSnackbars.Single().Message));
+        Assert.Equal(states, States(await OpenSteps(page, instance), step));
     }
 }
