@@ -1,8 +1,11 @@
+using System.Reflection;
 using System.Text.Json.Nodes;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
+using Velranex.Core.Models.General;
 using Velranex.Example;
 using Velranex.StandIns;
 
@@ -30,6 +33,40 @@ public class ExampleTestContext : BunitContext
     /// The settings the services were joined with.
     /// </summary>
     public IConfiguration Configuration { get; }
+
+    /// <summary>
+    /// Makes the backend service T answer each call that gives a BackendResult only after the
+    /// caller has gone on, as a remote backend does. Call it before the first render.
+    /// </summary>
+    public void AnswerLater<T>() where T : class
+    {
+        var standIn = Services.Last(x => x.ServiceType == typeof(T)).ImplementationType!;
+        Services.AddSingleton(provider => LaterAnswers<T>.Around((T)ActivatorUtilities.CreateInstance(provider, standIn)));
+    }
+
+    /// <summary>
+    /// The wrapper AnswerLater puts around a stand-in.
+    /// </summary>
+    public class LaterAnswers<T> : DispatchProxy where T : class
+    {
+        private T target;
+
+        public static T Around(T target)
+        {
+            var proxy = Create<T, LaterAnswers<T>>();
+            ((LaterAnswers<T>)(object)proxy).target = target;
+            return proxy;
+        }
+
+        protected override object Invoke(MethodInfo method, object[] args) => method.ReturnType == typeof(Task<BackendResult>)
+            ? Later(() => (Task<BackendResult>)method.Invoke(target, args)) : method.Invoke(target, args);
+
+        private static async Task<BackendResult> Later(Func<Task<BackendResult>> call)
+        {
+            await Task.Yield();
+            return await call();
+        }
+    }
 
     /// <summary>
     /// Disposes asynchronously even from using: MudBlazor's services are only async-disposable.

@@ -35,18 +35,12 @@ public class StartWorkflowBulkTests : IDisposable
     [Fact]
     public async Task StartsOneInstancePerFoundUserButTheTickedOne()
     {
+        context.AnswerLater<IAdvancedQueryService>();
         var before = await Instances();
         var page = context.RenderPage<StartWorkflowBulk>();
         var templates = await context.Services.GetRequiredService<IWorkflowTemplateService>().Get(new QueryObject());
         await Pick(page.FindComponent<Autocomplete<WorkflowTemplate>>(), templates.Single(x => x.EntryId == 1));
-        var editor = page.FindComponent<SpreadSheetQueryEditor>();
-        await Pick(editor.FindComponents<MudSelect<string>>()[0], "FpUser");
-        await Button(page, "Add condition").ClickAsync(new());
-        await Pick(editor.FindComponents<MudSelect<string>>()[2], "PersonName");
-        await Pick(editor.FindComponent<MudSelect<QueryComparison>>(), QueryComparison.Contains);
-        await Pick(editor.FindComponent<MudTextField<string>>(), "i");
-        var columns = editor.FindComponents<MudSelect<string>>()[1];
-        await columns.InvokeAsync(() => columns.Instance.SelectedValuesChanged.InvokeAsync(new[] { "PersonName" }));
+        var columns = await Query(page, "PersonName");
         Assert.True(Button(page, "Next").HasAttribute("disabled"));
         await columns.InvokeAsync(() => columns.Instance.SelectedValuesChanged.InvokeAsync(new[] { "PersonName", "EntryId" }));
         await Button(page, "Next").ClickAsync(new());
@@ -62,11 +56,20 @@ public class StartWorkflowBulkTests : IDisposable
         await Button(page, "Next").ClickAsync(new());
         await Button(page, "Start").ClickAsync(new());
 
+        Assert.Empty(page.FindAll(".mud-overlay"));
         var started = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId)).ToList();
         Assert.Equal(new[] { "clara.diaz", "emma.fischer", "felix.gruber" }, started.Select(x => x.Participants["employee"].Username).Order());
         Assert.All(started, x => Assert.Equal((1, WorkflowStatus.Active, "anna.berger", "greta.hansen"),
             (x.TemplateId, x.Status, x.Participants["mentor"].Username, x.Participants["hr"].Username)));
         Assert.StartsWith("1.", page.Find(".velranex-wizard-active").TextContent.Trim());
+
+        // The next start's roles are not filled yet.
+        await Pick(page.FindComponent<Autocomplete<WorkflowTemplate>>(), templates.Single(x => x.EntryId == 1));
+        await Query(page, "PersonName", "EntryId");
+        await Button(page, "Next").ClickAsync(new());
+        await Button(page, "Next").ClickAsync(new());
+        Assert.StartsWith("3.", page.Find(".velranex-wizard-active").TextContent.Trim());
+        Assert.True(Button(page, "Next").HasAttribute("disabled"));
     }
 
     [Theory]
@@ -103,6 +106,23 @@ public class StartWorkflowBulkTests : IDisposable
         step.Render(p => p.Add(x => x.SelectedUsers, omitted));
         await step.FindAll("tbody input")[0].ChangeAsync(new() { Value = false });
         Assert.Equal((0, false), (omitted.Count, anyOmitted));
+    }
+
+    /// <summary>
+    /// Fills the query editor: the users whose name contains "i", with the given output columns.
+    /// Gives the columns select.
+    /// </summary>
+    private static async Task<IRenderedComponent<MudSelect<string>>> Query(IRenderedComponent<StartWorkflowBulk> page, params string[] columns)
+    {
+        var editor = page.FindComponent<SpreadSheetQueryEditor>();
+        await Pick(editor.FindComponents<MudSelect<string>>()[0], "FpUser");
+        await Button(page, "Add condition").ClickAsync(new());
+        await Pick(editor.FindComponents<MudSelect<string>>()[2], "PersonName");
+        await Pick(editor.FindComponent<MudSelect<QueryComparison>>(), QueryComparison.Contains);
+        await Pick(editor.FindComponent<MudTextField<string>>(), "i");
+        var select = editor.FindComponents<MudSelect<string>>()[1];
+        await select.InvokeAsync(() => select.Instance.SelectedValuesChanged.InvokeAsync(columns));
+        return select;
     }
 
     private Task<IEnumerable<WorkflowInstanceHeader>> Instances()

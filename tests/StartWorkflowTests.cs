@@ -25,7 +25,11 @@ public class StartWorkflowTests : IDisposable
     private readonly ExampleTestContext context = new();
     private readonly IRenderedComponent<StartWorkflow> page;
 
-    public StartWorkflowTests() => page = context.RenderPage<StartWorkflow>();
+    public StartWorkflowTests()
+    {
+        context.AnswerLater<IWorkflowInstanceService>();
+        page = context.RenderPage<StartWorkflow>();
+    }
 
     public void Dispose() => context.Dispose();
 
@@ -48,6 +52,7 @@ public class StartWorkflowTests : IDisposable
         Assert.Contains("Emma Fischer", page.Markup);
         await Click("Start");
 
+        Assert.Empty(page.FindAll(".mud-overlay"));
         var started = (await Instances()).Where(x => !before.Any(b => b.EntryId == x.EntryId)).ToList();
         Assert.Equal(2, started.Count);
         Assert.All(started, x => Assert.Equal((1, WorkflowStatus.Active), (x.TemplateId, x.Status)));
@@ -87,6 +92,15 @@ public class StartWorkflowTests : IDisposable
         Assert.True(Button("Next").HasAttribute("disabled"));
         await AssignRole(1, "emma.fischer");
         Assert.False(Button("Next").HasAttribute("disabled"));
+
+        // Another template's roles are not filled yet.
+        await Click("Back");
+        await Click("Back");
+        await PickTemplate(2);
+        await Click("Next");
+        await Click("Next");
+        Assert.StartsWith("3.", ActiveStepHeader());
+        Assert.True(Button("Next").HasAttribute("disabled"));
     }
 
     [Fact]

@@ -99,7 +99,8 @@ namespace Velranex.Workflow.Views.Pages
         /// </summary>
         string mainParticipantRoleKey;
         /// <summary>
-        /// Gates step three. It is recomputed on main role change and on each user pick.
+        /// Gates step three. It is recomputed on main role change and on each user pick, and
+        /// cleared on template change.
         /// </summary>
         bool allUserRoleSelected;
         /// <summary>
@@ -164,8 +165,10 @@ namespace Velranex.Workflow.Views.Pages
             //Reload Roles
             selectedTemplateParticipantRoles.Clear();
             // Must be reset together with the role list. Otherwise the main role key could name a
-            // role the new template does not have, and StartInstance would never match it.
+            // role the new template does not have, and StartInstance would never match it. The
+            // new roles have no users yet, so step three is not complete either.
             mainParticipantRoleKey = null;
+            allUserRoleSelected = false;
 
             if (template != null)
             {
@@ -249,12 +252,12 @@ namespace Velranex.Workflow.Views.Pages
         }
 
         /// <summary>
-        /// Runs as an async void click handler, so exceptions thrown after the await are not
-        /// observed by the caller. It builds one participant map per selected user, sends them all
-        /// in one StartMultiWorkflow call and then resets the page, whether or not anything was
-        /// sent.
+        /// The click handler. The click awaits it, so the page renders again once it is done, and
+        /// an exception reaches the renderer. It builds one participant map per selected user,
+        /// sends them all in one StartMultiWorkflow call and then resets the page, whether or not
+        /// anything was sent.
         /// </summary>
-        private async void StartInstance()
+        private async Task StartInstance()
         {
             activestep?.SetSeverity(Severity.Success);
             isLoading = true;

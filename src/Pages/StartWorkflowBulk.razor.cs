@@ -450,8 +450,9 @@ public class StartWorkflowBulk : UiElement
 
         selectedTemplateParticipantRoles.Clear();
         // The old filtered-users role key may not exist in the new template, so it is cleared with
-        // the roles.
+        // the roles, and the new roles have no people yet.
         mainParticipantRoleKey = null;
+        allUserRoleSelected = false;
 
         if (template is not null)
             foreach (var role in template.ParticipantRoles)
@@ -533,7 +534,7 @@ public class StartWorkflowBulk : UiElement
         return availableUsersResponse;
     }
 
-    private async void StartInstance()
+    private async Task StartInstance()
     {
         // All three values are needed to build the request. Without them the click does nothing,
         // and the wizard and loading state stay as they are.
