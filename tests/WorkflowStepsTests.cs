@@ -2,6 +2,7 @@ using AngleSharp.Dom;
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
+using Velranex.StandIns;
 using Velranex.Workflow.Interfaces;
 using Velranex.Workflow.Shared;
 using Velranex.Workflow.Views.Pages;
@@ -87,6 +88,15 @@ public class WorkflowStepsTests
     {
         using var context = new ExampleTestContext();
         Assert.Equal(actions, Actions(RenderSteps(context, instance), step));
+    }
+
+    [Fact]
+    public void AFailedStepWithoutAnElementIdOffersNoAction()
+    {
+        using var context = new ExampleTestContext();
+        context.Services.GetRequiredService<StandInStore>().Instances.Single(x => x.EntryId == 3).Elements.Values
+            .Single(x => x.Status == WorkflowElementStatus.Failed).ElementId = null;
+        Assert.Equal("", Actions(RenderSteps(context, 3), 3));
     }
 
     [Fact]

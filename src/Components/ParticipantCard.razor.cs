@@ -42,8 +42,8 @@ public class WorkflowParticipantsCard
         builder.OpenComponent<MudLink>(10);
         builder.AddAttribute(11, nameof(MudLink.Underline), Underline.None);
         // A null Value yields "./users?search=" with an empty search; the username is appended
-        // unencoded.
-        builder.AddAttribute(12, nameof(MudLink.Href), "./users?search=" + Participant.Value?.Username);
+        // escaped, so characters such as & or + stay part of the search.
+        builder.AddAttribute(12, nameof(MudLink.Href), "./users?search=" + Uri.EscapeDataString(Participant.Value?.Username ?? ""));
         builder.AddAttribute(13, nameof(MudLink.ChildContent), (RenderFragment)BuildLinkContent);
         builder.CloseComponent();
     }

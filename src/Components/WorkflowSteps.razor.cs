@@ -220,7 +220,7 @@ namespace Velranex.Workflow.Views.Components
         private readonly Dictionary<WorkflowElementStatus, Color> elementStatusIconColorPairs = new()
         {
             { WorkflowElementStatus.Queued, Color.Default },
-            { WorkflowElementStatus.Failed, Color.Info },
+            { WorkflowElementStatus.Failed, Color.Error },
             { WorkflowElementStatus.Running, Color.Warning },
             { WorkflowElementStatus.Created, Color.Info },
             { WorkflowElementStatus.Completed, Color.Success }
@@ -383,9 +383,9 @@ namespace Velranex.Workflow.Views.Components
             // are disabled.
             var disabled = WorkflowStatus != WorkflowStatus.Active;
 
-            // && binds tighter than ||. So a Failed step always qualifies, while a Created step
-            // qualifies only when it has an ElementId.
-            if (element.Status == WorkflowElementStatus.Failed || element.Status == WorkflowElementStatus.Created && element.ElementId.HasValue)
+            // A Failed or Created step qualifies only when it has an ElementId, which the
+            // operations send.
+            if ((element.Status == WorkflowElementStatus.Failed || element.Status == WorkflowElementStatus.Created) && element.ElementId.HasValue)
             {
                 if (ForceAdvanceActionEnabled)
                 {

@@ -80,9 +80,9 @@ public partial class OwnWorkflowInstances
 	{
 		{ WorkflowStatus.Pending, Color.Default },
 		{ WorkflowStatus.Active, Color.Info },
-		{ WorkflowStatus.Completed, Color.Warning },
+		{ WorkflowStatus.Completed, Color.Success },
 		{ WorkflowStatus.Failed, Color.Error },
-		{ WorkflowStatus.Stopped, Color.Success }
+		{ WorkflowStatus.Stopped, Color.Warning }
 	};
 
 	public override Func<IReadOnlyDictionary<string, Core.Models.UI.UiSettingsModel>, object> UiSettingsSelector => CreateUiSettingsSelector<Models.UI.WorkflowUiSettingsModel>(x => x?.OwnWorkflow);

@@ -37,9 +37,9 @@ public partial class WorkflowOperationDynamic
     {
         { WorkflowStatus.Pending, Color.Default },
         { WorkflowStatus.Active, Color.Info },
-        { WorkflowStatus.Completed, Color.Warning },
+        { WorkflowStatus.Completed, Color.Success },
         { WorkflowStatus.Failed, Color.Error },
-        { WorkflowStatus.Stopped, Color.Success }
+        { WorkflowStatus.Stopped, Color.Warning }
     };
 
     private bool IsAllowed(UiOperation operation)
