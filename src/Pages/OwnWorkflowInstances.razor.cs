@@ -74,9 +74,9 @@ public partial class OwnWorkflowInstances
 	private WorkflowStatus? selectedWorkflowStatus = WorkflowStatus.Active;
 	/// <summary>
 	/// Every WorkflowStatus shown in the grid needs an entry here, since the status cell indexes
-	/// this dictionary and a missing key throws.
+	/// this dictionary and a missing key throws. The row details' steps take their colour from it too.
 	/// </summary>
-	private readonly Dictionary<WorkflowStatus, Color> statusColorPairs = new()
+	internal static readonly Dictionary<WorkflowStatus, Color> statusColorPairs = new()
 	{
 		{ WorkflowStatus.Pending, Color.Default },
 		{ WorkflowStatus.Active, Color.Info },

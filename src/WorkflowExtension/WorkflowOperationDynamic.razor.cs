@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using MudBlazor;
 using Velranex.Core.Models.General;
 using Velranex.Core.Models.UI;
 using Velranex.Core.Shared.UI;
@@ -8,7 +7,6 @@ using Velranex.Workflow.Interfaces;
 using Velranex.Workflow.Models;
 using Velranex.Workflow.Models.UI;
 using Velranex.Workflow.Models.WorkflowElements.Instance;
-using Velranex.Workflow.Shared;
 
 namespace Velranex.Workflow.Views.WorkflowExtension;
 
@@ -32,15 +30,6 @@ public partial class WorkflowOperationDynamic
     /// Picks the allowed operations out of the workflow UI settings.
     /// </summary>
     [Parameter] public Func<WorkflowUiSettingsModel, List<UiOperation>> UiSettingsSelector { get; set; }
-
-    private readonly Dictionary<WorkflowStatus, Color> statusColors = new()
-    {
-        { WorkflowStatus.Pending, Color.Default },
-        { WorkflowStatus.Active, Color.Info },
-        { WorkflowStatus.Completed, Color.Success },
-        { WorkflowStatus.Failed, Color.Error },
-        { WorkflowStatus.Stopped, Color.Warning }
-    };
 
     private bool IsAllowed(UiOperation operation)
     {
