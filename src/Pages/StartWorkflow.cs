@@ -1,5 +1,4 @@
 using Velranex.Core.Interfaces.Services;
-using Velranex.Core.Models.General.BaseClasses;
 using Velranex.Core.Models.Technical.Query;
 using Velranex.Core.Models.UI;
 using Velranex.Core.Models.User;
@@ -642,10 +641,9 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(45, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 224 "Pages/StartWorkflow.razor"
-                                  // The cast reaches the Name member through the NamedEntity base.
                                   // The null-conditional keeps the heading empty before a template
                                   // is chosen.
-                                  __builder4.AddContent(46, localization.GetStringOrDefault(((NamedEntity)selectedTemplate)?.Name, ""));
+                                  __builder4.AddContent(46, localization.GetStringOrDefault(selectedTemplate?.Name, ""));
 
 #line default
 #line hidden
@@ -677,7 +675,7 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(52, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 226 "Pages/StartWorkflow.razor"
-                                  __builder4.AddContent(53, localization.GetStringOrDefault(((DescribedEntity)selectedTemplate)?.Description, ""));
+                                  __builder4.AddContent(53, localization.GetStringOrDefault(selectedTemplate?.Description, ""));
 
 #line default
 #line hidden
@@ -763,7 +761,7 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(67, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 236 "Pages/StartWorkflow.razor"
-                                  __builder4.AddContent(68, localization.GetStringOrDefault(((NamedEntity)selectedTemplate)?.Name, ""));
+                                  __builder4.AddContent(68, localization.GetStringOrDefault(selectedTemplate?.Name, ""));
 
 #line default
 #line hidden
@@ -794,7 +792,7 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(73, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 238 "Pages/StartWorkflow.razor"
-                                  __builder4.AddContent(74, localization.GetStringOrDefault(((DescribedEntity)selectedTemplate)?.Description, ""));
+                                  __builder4.AddContent(74, localization.GetStringOrDefault(selectedTemplate?.Description, ""));
 
 #line default
 #line hidden
@@ -1082,7 +1080,7 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(115, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 272 "Pages/StartWorkflow.razor"
-                                  __builder4.AddContent(116, localization.GetStringOrDefault(((NamedEntity)selectedTemplate)?.Name, ""));
+                                  __builder4.AddContent(116, localization.GetStringOrDefault(selectedTemplate?.Name, ""));
 
 #line default
 #line hidden
@@ -1113,7 +1111,7 @@ namespace Velranex.Workflow.Views.Pages
                             __builder3.AddAttribute(121, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 #nullable restore
 #line 274 "Pages/StartWorkflow.razor"
-                                  __builder4.AddContent(122, localization.GetStringOrDefault(((DescribedEntity)selectedTemplate)?.Description, ""));
+                                  __builder4.AddContent(122, localization.GetStringOrDefault(selectedTemplate?.Description, ""));
 
 #line default
 #line hidden

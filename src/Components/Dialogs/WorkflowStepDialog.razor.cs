@@ -409,7 +409,7 @@ using Velranex.Workflow.Views.Components.Steps;
 
 
                         // A timing step is shown through TimingStepComponent, which reads its
-                        // previous and next ids through a cast to WorkflowStepInstance.
+                        // previous and next ids from the WorkflowStepInstance base.
                         if (Step is TimingStepInstance timingStep)
                         {
 

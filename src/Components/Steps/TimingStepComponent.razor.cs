@@ -192,10 +192,9 @@ using Velranex.Workflow.Models.WorkflowElements.Instance;
                 __builder2.AddAttribute(8, "Size", global::MudBlazor.Size.Medium);
                 __builder2.AddAttribute(9, "Color", global::MudBlazor.Color.Default);
                 __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
-                    // The Step parameter is declared as TimingStepInstance, so this cast to
-                    // WorkflowStepInstance is what exposes PreviousId. It throws
-                    // InvalidCastException if a TimingStepInstance is not a WorkflowStepInstance.
-                    __builder3.AddContent(11, ((WorkflowStepInstance)Step).PreviousId);
+                    // PreviousId, NextId and Delay come from the WorkflowStepInstance base of the
+                    // timing step.
+                    __builder3.AddContent(11, Step.PreviousId);
                 }
                 ));
                 __builder2.CloseComponent();
@@ -205,8 +204,8 @@ using Velranex.Workflow.Models.WorkflowElements.Instance;
                 __builder2.AddAttribute(15, "Color", global::MudBlazor.Color.Info);
                 __builder2.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     // The middle avatar, larger and in the Info colour, marks the current step by
-                    // its ElementId, read through WorkflowElementInstance.
-                    __builder3.AddContent(17, ((WorkflowElementInstance)Step).ElementId);
+                    // its ElementId.
+                    __builder3.AddContent(17, Step.ElementId);
                 }
                 ));
                 __builder2.CloseComponent();
@@ -215,9 +214,7 @@ using Velranex.Workflow.Models.WorkflowElements.Instance;
                 __builder2.AddAttribute(20, "Size", global::MudBlazor.Size.Medium);
                 __builder2.AddAttribute(21, "Color", global::MudBlazor.Color.Default);
                 __builder2.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
-                    // NextId is read through the same cast as PreviousId, so it fails in the same
-                    // way if the cast is invalid.
-                    __builder3.AddContent(23, ((WorkflowStepInstance)Step).NextId);
+                    __builder3.AddContent(23, Step.NextId);
                 }
                 ));
                 __builder2.CloseComponent();
@@ -235,7 +232,7 @@ using Velranex.Workflow.Models.WorkflowElements.Instance;
                 // A null Delay renders as an empty field instead of a placeholder, so "no delay"
                 // and an empty value look the same. A set value is shown with its default ToString
                 // format.
-                __builder2.AddContent(30, ((WorkflowStepInstance)Step).Delay.HasValue ? ((WorkflowStepInstance)Step).Delay.Value.ToString() : string.Empty);
+                __builder2.AddContent(30, Step.Delay.HasValue ? Step.Delay.Value.ToString() : string.Empty);
             }
             ));
             __builder.CloseComponent();

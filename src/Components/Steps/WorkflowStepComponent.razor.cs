@@ -197,9 +197,8 @@ using Velranex.Workflow.Models;
                 __builder2.AddAttribute(14, "Size", global::MudBlazor.Size.Large);
                 __builder2.AddAttribute(15, "Color", global::MudBlazor.Color.Info);
                 __builder2.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
-                    // ElementId comes from the WorkflowElementInstance base, and the explicit cast
-                    // reaches that member.
-                    __builder3.AddContent(17, ((WorkflowElementInstance)Step).ElementId);
+                    // ElementId comes from the WorkflowElementInstance base.
+                    __builder3.AddContent(17, Step.ElementId);
                 }
                 ));
                 __builder2.CloseComponent();
