@@ -533,11 +533,8 @@ namespace Velranex.Workflow.Views.Components
         /// <returns></returns>
         private async Task GetWorkflowInstance()
         {
-            // Passing true is the service's second argument to GetById. The result may be null,
-            // and the null-forgiving operator only silences the warning.
-            var response = await workFlowInstanceService.GetById(EntryId, true);
-
-            workflowInstance = response!;
+            // Passing true asks GetById for the instance with its elements. The result may be null.
+            workflowInstance = await workFlowInstanceService.GetById(EntryId, true);
 
             var user = await userService.GetOwnUser();
 

@@ -301,7 +301,7 @@ namespace Velranex.Workflow.Views.Pages
             if (workflow != null)
             {
                 //Workflow erstellen
-                var result = await workFlowInstanceService.StartMultiWorkflow(workflow, response =>
+                await workFlowInstanceService.StartMultiWorkflow(workflow, response =>
                   DefaultErrorProvider.ShowDefaultCreateSuccessMessage(response, popupService));
             }
             // isLoading is cleared before the reset. The result of the start call is not checked,

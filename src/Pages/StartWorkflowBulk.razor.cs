@@ -529,9 +529,7 @@ public class StartWorkflowBulk : UiElement
         if (userFilter is null)
             return Array.Empty<UserBaseData> ();
 
-        var availableUsersResponse = await advancedQueryService.GetUserBaseDataBulk(new UserBaseDataBulk(){Query = userFilter.Target, UserIdColumnSelector = userFilter.Columns}, newQuery);
-
-        return availableUsersResponse;
+        return await advancedQueryService.GetUserBaseDataBulk(new UserBaseDataBulk(){Query = userFilter.Target, UserIdColumnSelector = userFilter.Columns}, newQuery);
     }
 
     private async Task StartInstance()
