@@ -141,14 +141,14 @@ public partial class OwnWorkflowInstances
 	private async Task<IEnumerable<WorkflowTemplate>> SearchWorkflowTemplate(string value)
 	{
 		// Template suggestions are capped at ten, filtered by name only when text is entered.
-		var f = new QueryObject().AddLimit(10);
+		var query = new QueryObject().AddLimit(10);
 		if (!string.IsNullOrEmpty(value))
 		{
-			f = f.AddFilter(nameof(NamedEntity.Name), value, FilterType.Contains);
+			query = query.AddFilter(nameof(NamedEntity.Name), value, FilterType.Contains);
 		}
 
 		return await workFlowTemplateService
-			.Get(f);
+			.Get(query);
 	}
 
 	private async Task SelectedUserIdChanged(int? input)

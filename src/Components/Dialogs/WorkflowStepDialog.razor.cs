@@ -180,7 +180,7 @@ using Velranex.Workflow.Views.Components.Steps;
                      // object whose type matches more than one test, for example through
                      // inheritance, renders more than one view. A type that matches none leaves
                      // the content area empty.
-                     if (Step is NotificationStepInstance workflowStep)
+                     if (Step is NotificationStepInstance notificationStep)
                     {
 
 #line default
@@ -192,7 +192,7 @@ using Velranex.Workflow.Views.Components.Steps;
                         __builder3.AddAttribute(10, "Step", (Velranex.Workflow.Models.WorkflowElements.Instance.NotificationStepInstance)(
 #nullable restore
 #line 35 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Dialogs\WorkflowStepDialog.razor"
-                                                       workflowStep
+                                                       notificationStep
 
 #line default
 #line hidden
@@ -211,7 +211,7 @@ using Velranex.Workflow.Views.Components.Steps;
                       
                         // The pattern variable binds Step already typed, so the parameter is
                         // passed on without a second cast at runtime.
-                        if (Step is NotificationTemplateStepInstance workflowTemplateStep)
+                        if (Step is NotificationTemplateStepInstance notificationTemplateStep)
                         {
 
 #line default
@@ -221,7 +221,7 @@ using Velranex.Workflow.Views.Components.Steps;
                         __builder3.AddAttribute(12, "Step", (Velranex.Workflow.Models.WorkflowElements.Instance.NotificationTemplateStepInstance)(
 #nullable restore
 #line 39 "C:\VELRANEX.WebApps\Velranex.Core\Velranex.Workflow.Views\Components\Dialogs\WorkflowStepDialog.razor"
-                                                                  workflowTemplateStep
+                                                                  notificationTemplateStep
 
 #line default
 #line hidden
