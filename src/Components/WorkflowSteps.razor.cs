@@ -164,7 +164,7 @@ namespace Velranex.Workflow.Views.Components
         [Parameter] public bool ExecuteStepNowActionEnabled { get; set; } = true;
 
         /// <summary>
-        /// Plugins for tthe view model.
+        /// Plugins for the view model.
         /// </summary>
         [CascadingParameter]
         public IReadOnlyList<IModelPlugin<WorkflowElementInstance>>? ModelPlugins { get; set; }

@@ -58,7 +58,7 @@ namespace Velranex.Workflow.Views.Pages
         {
             return x?.StartWorkflow;
         });
-        private List<Velranex.Core.Shared.User.UserDisplayProperty> userSearchDisplayProperties;
+        private List<UserDisplayProperty> userSearchDisplayProperties;
         private List<UserDisplayProperty> participantDisplayProps;
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Velranex.Workflow.Views.Pages
         Wizard wizard;
         WizardStep activestep;
         bool isLoading;
-        //Muti select      
+        //Multi select      
         List<UserBaseData> selectedUsers;
 
         //Participant roles      

@@ -500,9 +500,9 @@ public class StartWorkflowBulk : UiElement
     private void OnUserSelected(UserBaseData? user)
     {
         //checks if the wizard step is completed or not
-        allUserRoleSelected = selectedTemplateParticipantRoles
+        allUserRoleSelected = !selectedTemplateParticipantRoles
             .Where(x => !x.Key.Equals(mainParticipantRoleKey))
-            .Any(x => x.User is null) ? false : true;
+            .Any(x => x.User is null);
 
         if (allUserRoleSelected)
             activestep?.SetSeverity(MudBlazor.Severity.Success);
